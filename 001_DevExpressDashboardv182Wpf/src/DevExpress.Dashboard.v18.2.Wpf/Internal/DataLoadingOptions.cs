@@ -1,0 +1,3 @@
+namespace DevExpress.DashboardWpf.Internal {
+	public enum DataLoadingMode { Default, Async, Sync }
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.DashboardWpf {
+	public delegate void SetInitialDashboardStateWpfEventHandler(object sender, SetInitialDashboardStateWpfEventArgs e);
+}

@@ -1,0 +1,9 @@
+using DevExpress.Xpf.Docking;
+using DevExpress.Mvvm.UI.Native;
+using System.Windows;
+
+namespace DevExpress.DashboardWpf.Internal {
+	public interface IDashboardItemWrapper {
+		void CreateLayout(LayoutGroup group, DockLayoutManagerDashboardBehavior control);
+	}
+}

@@ -1,0 +1,5 @@
+namespace DevExpress.DashboardWpf.Internal {
+	public interface IDashboardLocalizer {
+		string GetString(string id);
+	}
+}

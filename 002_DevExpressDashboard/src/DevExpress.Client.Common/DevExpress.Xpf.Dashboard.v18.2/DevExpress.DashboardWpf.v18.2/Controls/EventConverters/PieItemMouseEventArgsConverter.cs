@@ -1,0 +1,17 @@
+using System;
+using DevExpress.Mvvm.UI;
+using System.Windows;
+using System.Windows.Input;
+
+namespace DevExpress.DashboardWpf.Internal {
+    class PieItemMouseEventArgsConverter : EventArgsConverterBase<MouseEventArgs> {
+        protected override object Convert(object sender, MouseEventArgs args) {
+            return Convert(new EventToCommandEventArgs(sender, args));
+        }
+        public static object Convert(EventToCommandEventArgs args) {
+            var eSender = (FrameworkElement)args.Sender;
+            var pieItem = eSender.DataContext as IPieItem;
+            return pieItem.CreatePieItemMouseEventArgs(args);
+        }
+    }
+}

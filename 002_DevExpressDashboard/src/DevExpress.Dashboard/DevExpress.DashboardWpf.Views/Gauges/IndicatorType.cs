@@ -1,0 +1,8 @@
+namespace DevExpress.DashboardWpf.Internal {
+	public enum IndicatorType {
+		None,
+		UpArrow,
+		DownArrow,
+		Warning
+	}
+}

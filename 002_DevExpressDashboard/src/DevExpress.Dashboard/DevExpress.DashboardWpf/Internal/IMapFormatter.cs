@@ -1,0 +1,8 @@
+using DevExpress.Dashboard.Model;
+
+namespace DevExpress.DashboardWpf.Internal {
+	public interface IMapFormatter {
+		string Format(object value);
+	}
+
+}

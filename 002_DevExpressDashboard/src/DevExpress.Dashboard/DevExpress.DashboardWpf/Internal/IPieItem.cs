@@ -1,0 +1,5 @@
+namespace DevExpress.DashboardWpf.Internal {
+    public interface IPieItem {
+        object CreatePieItemMouseEventArgs(EventToCommandEventArgs args);
+    }
+}

@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace DevExpress.DashboardWpf.Internal {
+    public interface IPieItemViewModel {
+        Size MeasureSize { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using DevExpress.Dashboard.Model;
+using DevExpress.Xpf.Charts;
+
+namespace DevExpress.DashboardWpf.Internal {
+    public interface IPiePointItem {
+        SeriesPointPresentationData Presentation { get; set; }
+    }
+}

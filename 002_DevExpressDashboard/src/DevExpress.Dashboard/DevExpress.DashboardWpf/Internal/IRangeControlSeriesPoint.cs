@@ -1,0 +1,14 @@
+using DevExpress.Dashboard;
+using DevExpress.Xpf.Dashboard.Common.ViewModels;
+using System.Windows.Media;
+
+namespace DevExpress.DashboardWpf.Internal {
+	public interface IRangeControlSeriesPoint {
+		Color ArgumentColor { get; }
+		string ColorDataMember { get; }
+		object DataSource { get; }
+		ChartSeriesType SeriesType { get; }
+		object Tag { get; }
+		string ValueDataMember { get; }
+	}
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DevExpress.DashboardWpf.Internal {
+    public interface ITitleViewModel {
+        object TitleContent { get; }
+        DataTemplate TitleContentTemplate { get; }
+        DataTemplateSelector TitleContentTemplateSelector { get; }
+        HorizontalAlignment TitleAlignment { get; }
+        Visibility Visibility { get; }
+        object MasterFilterValues { get; }
+        Visibility IsFilterStringVisible { get; }
+        Visibility IsFilterIconVisible { get; }
+        object DashboardViewModel { get; }
+    }
+}

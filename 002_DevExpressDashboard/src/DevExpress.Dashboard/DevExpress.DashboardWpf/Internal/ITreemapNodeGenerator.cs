@@ -1,0 +1,7 @@
+using DevExpress.Dashboard;
+
+namespace DevExpress.DashboardWpf.Internal {
+	public interface ITreemapNodeGenerator {
+		TreemapNodeXpf Generate(IDashboardTreemapNode node);
+	}
+}

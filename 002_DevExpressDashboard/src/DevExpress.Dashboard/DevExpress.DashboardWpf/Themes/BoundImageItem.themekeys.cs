@@ -1,0 +1,8 @@
+using DevExpress.Xpf.Dashboard.Themes;
+
+namespace DevExpress.Xpf.Dashboard.Themes {
+	public enum BoundImageItemThemeKeys {
+		Template,
+		ViewStyle
+	}
+}

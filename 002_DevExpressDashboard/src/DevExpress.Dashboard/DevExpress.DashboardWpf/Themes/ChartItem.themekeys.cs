@@ -1,0 +1,40 @@
+using DevExpress.Xpf.Dashboard.Themes;
+
+namespace DevExpress.Xpf.Dashboard.Themes {
+	public enum ChartItemThemeKeys {
+		Template,
+		ViewStyle,
+		SeriesStyle,
+		DiagramTemplate,
+		DiagramStyle,
+		AxisXTemplate,
+		AxisXStyle,
+		SecondaryAxisYTemplate,
+		SecondaryAxisYStyle,
+		LegendTemplate,
+		LegendStyle,
+		BarSeriesTemplate,
+		StackedBarSeriesTemplate,
+		FullStackedBarSeriesTemplate,
+		PointSeriesTemplate,
+		LineSeriesTemplate,
+		StackedLineSeriesTemplate,
+		FullStackedLineSeriesTemplate,
+		StepLineSeriesTemplate,
+		SplineSeriesTemplate,
+		AreaSeriesTemplate,
+		StackedAreaSeriesTemplate,
+		FullStackedAreaSeriesTemplate,
+		StepAreaSeriesTemplate,
+		SplineAreaSeriesTemplate,
+		StackedSplineAreaSeriesTemplate,
+		FullStackedSplineAreaSeriesTemplate,
+		RangeAreaSeriesTemplate,
+		RangeBarSeriesTemplate,
+		BubbleSeriesTemplate,
+		StockSeriesTemplate,
+		CandleStickTemplate,
+		LegendBackgroundBrush,
+		LegendForegroundBrush
+	}
+}

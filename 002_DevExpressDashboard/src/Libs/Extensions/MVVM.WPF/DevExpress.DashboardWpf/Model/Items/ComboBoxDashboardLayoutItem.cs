@@ -1,0 +1,10 @@
+using DevExpress.Mvvm.UI.Native;
+namespace DevExpress.DashboardWpf {
+	public class ComboBoxDashboardLayoutItem : DashboardLayoutItem {
+		static ComboBoxDashboardLayoutItem() {
+			DependencyPropertyRegistrator<ComboBoxDashboardLayoutItem>.New()
+				.OverrideDefaultStyleKey();
+		}
+		public ComboBoxDashboardLayoutItem() { }
+	}
+}

@@ -1,0 +1,45 @@
+using System.Linq.Expressions;
+using DevExpress.Dashboard.Native;
+using DevExpress.DashboardCommon.Native;
+using DevExpress.DashboardCommon.ViewModel;
+using DevExpress.DashboardWpf;
+using DevExpress.Mvvm.UI.Native;
+using DevExpress.XtraGauges.Core.Base;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DevExpress.DashboardWpf.Internal {
+    public class GaugeControlDecorator : Decorator {
+        readonly Size DefaultSize = new Size(250, 250);
+        public static readonly DependencyProperty ViewTypeProperty;
+        static GaugeControlDecorator() {
+            DependencyPropertyRegistrator<GaugeControlDecorator>.New()
+                .Register(d => d.ViewType, out ViewTypeProperty, GaugeViewType.CircularFull, FrameworkPropertyMetadataOptions.AffectsMeasure);
+        }
+        public GaugeViewType ViewType
+        {
+            get { return (GaugeViewType)GetValue(ViewTypeProperty); }
+            set { SetValue(ViewTypeProperty, value); }
+        }
+
+        protected override Size ArrangeOverride(Size arrangeSize) {
+            Size res =  base.ArrangeOverride(arrangeSize);
+            return res;
+        }
+        protected override Size MeasureOverride(Size constraint) {
+            if(double.IsInfinity(constraint.Width) || double.IsInfinity(constraint.Height))
+                constraint = DefaultSize;
+            int heightDeviantion = 0;
+            int widthDeviantion = 0;
+
+            switch(ViewType) {
+                case GaugeViewType.CircularHalf: heightDeviantion = 121; break;
+                case GaugeViewType.CircularThreeFourth: heightDeviantion = 15; break;
+                case GaugeViewType.LinearHorizontal: widthDeviantion = -150; heightDeviantion = 150; break;
+                case GaugeViewType.LinearVertical: widthDeviantion = 120; break;
+            }
+            constraint = new Size(constraint.Width - widthDeviantion, constraint.Height - heightDeviantion);
+            return base.MeasureOverride(constraint);
+        }
+    }
+}
