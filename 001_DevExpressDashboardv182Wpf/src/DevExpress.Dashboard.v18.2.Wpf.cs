@@ -107,7 +107,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public override DashboardItemType ItemType {
 			get {
-				return DashboardItemType.Scatter;
+				return DashboardItemType.ScatterChart;
 			}
 		}
 		protected override AxisFormatterBase CreateAxisXFormatter() {

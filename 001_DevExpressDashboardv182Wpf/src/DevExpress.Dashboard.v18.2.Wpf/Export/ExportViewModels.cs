@@ -21,7 +21,9 @@ namespace DevExpress.DashboardWpf.Internal {
 		[Display(Name = "Below", ResourceType = typeof(StateExportPositionLocalizer))]
 		Below,
 		[Display(Name = "SeparatePage", ResourceType = typeof(StateExportPositionLocalizer))]
-		SeparatePage
+		SeparatePage,
+		None,
+		AllPages
 	}
 	public enum WpfStateExcelExportPosition {
 		[Display(Name = "Below", ResourceType = typeof(StateExcelExportPositionLocalizer))]

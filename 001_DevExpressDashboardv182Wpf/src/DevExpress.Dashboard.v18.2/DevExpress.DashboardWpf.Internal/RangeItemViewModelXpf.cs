@@ -294,8 +294,8 @@ namespace DevExpress.DashboardWpf.Internal {
             RaisePropertyChanged("DateTimePeriodSelectedItem");
             RaisePropertiesChanged("DateTimePeriodNames");
             DialogService dialog = new DialogService();
-            dialog.ViewTemplate = (DataTemplate)DashboardViewModel.DashboardControl.FindResource(new RangeItemThemeKeyExtension() { ResourceKey = RangeItemThemeKeys._DialogContentKey });
-            dialog.DialogStyle = (Style)DashboardViewModel.DashboardControl.FindResource(new RangeItemThemeKeyExtension() { ResourceKey = RangeItemThemeKeys.DialogKey });
+            dialog.ViewTemplate = (DataTemplate)DashboardViewModel.DashboardControl.FindResource(new RangeItemThemeKeyExtension() { ResourceKey = RangeItemThemeKeys.CustomPeriodDialogWindowTemplate });
+            dialog.DialogStyle = (Style)DashboardViewModel.DashboardControl.FindResource(new RangeItemThemeKeyExtension() { ResourceKey = RangeItemThemeKeys.CustomPeriodDialogWindowStyle });
             BehaviorCollection behaviors = Interaction.GetBehaviors(DashboardViewModel.DashboardControl);
             behaviors.Add(dialog);
             MessageResult result = dialog.ShowDialog(MessageButton.OKCancel, DashboardLocalizer.GetString(DashboardStringId.RangeFilterDatesDialogCaption), this);

@@ -5,13 +5,13 @@ namespace DevExpress.DashboardWpf.Internal {
 		object DashboardViewModel { get; }
 		object Image { get; }
 		string Title { get; }
-		object TitleContent { get; set; }
-		DataTemplate TitleContentTemplate { get; set; }
-		DataTemplateSelector TitleContentTemplateSelector { get; set; }
-		HorizontalAlignment TitleAlignment { get; set; }
-		Visibility Visibility { get; set; }
+		object TitleContent { get; }
+		DataTemplate TitleContentTemplate { get; }
+		DataTemplateSelector TitleContentTemplateSelector { get; }
+		HorizontalAlignment TitleAlignment { get; }
+		Visibility Visibility { get; }
 		void Update();
-		object MasterFilterValues { get; set; }
+		object MasterFilterValues { get; }
 		Visibility IsFilterStringVisible { get; }
 		Visibility IsFilterIconVisible { get; }
 	}

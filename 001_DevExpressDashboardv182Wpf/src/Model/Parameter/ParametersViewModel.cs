@@ -20,7 +20,7 @@ using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpf.Core;
 using System.IO;
 namespace DevExpress.DashboardWpf.Internal {
-	public interface IParametersViewModel {
+	public partial interface IParametersViewModel {
 		bool IsParametersButtonVisible { get; }
 		IEnumerable<DashboardParameterViewModel> ParameterModels { get; }
 		void Update();

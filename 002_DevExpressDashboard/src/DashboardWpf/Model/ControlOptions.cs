@@ -13,5 +13,5 @@ namespace DevExpress.DashboardWpf.Internal {
 		object Value { get; }
 		object ToolTip { get; }
 	}
-	public enum GaugeViewType { CircularFull, CircularHalf, CircularQuarterRight, CircularQuarterLeft, CircularThreeFourth, LinearHorizontal, LinearVertical }
+	public enum GaugeViewType { CircularFull, CircularHalf, CircularQuarterRight, CircularQuarterLeft, CircularThreeFourth, LinearHorizontal, LinearVertical, CircularHalfRotate, CircularThreeFouth, Default, LinearHorizontalBullet, LinearVerticalBullet }
 }

@@ -38,7 +38,8 @@ namespace DevExpress.DashboardWpf.Internal {
             public Visibility IsFilterStringVisible { get { return Visibility.Collapsed; } }
             public Visibility IsFilterIconVisible { get { return Visibility.Collapsed; } }
             public object MasterFilterValues { get { return null; } }
-            public object Title { get { return null; } }
+            public string Title { get { return null; } }
+            public void Update() { }
             public Visibility Visibility { get { return Visibility.Collapsed; } }
             public HorizontalAlignment TitleAlignment { get { return HorizontalAlignment.Center; } }
             public object DashboardViewModel { get { return null; } }

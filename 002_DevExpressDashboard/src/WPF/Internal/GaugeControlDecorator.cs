@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using DevExpress.Dashboard.Native;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.DashboardWpf;

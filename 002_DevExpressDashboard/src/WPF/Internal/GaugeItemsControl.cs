@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using DevExpress.Dashboard.Native;
 using DevExpress.Data.Native;
 using DevExpress.DataAccess.UI.Native.Parameters;
 using DevExpress.DashboardCommon.Native;

@@ -110,8 +110,8 @@ namespace DevExpress.DashboardWpf.Internal {
 		public virtual Func<IEnumerable<Color>> ColorsToGet { get; set; }
 		private IEnumerable<Color> GradientColors {
 			get {
-				yield return (Color)searcher.FindResource(MapItemThemeKeys.ArgumentColorizerStartColor);
-				yield return (Color)searcher.FindResource(MapItemThemeKeys.ArgumentColorizerEndColor);
+				yield return (Color)searcher.FindResource(MapItemThemeKeys.GradientColorStart);
+				yield return (Color)searcher.FindResource(MapItemThemeKeys.GradientColorEnd);
 			}
 		}
 		private IEnumerable<Color> DeltaColors {

@@ -31,7 +31,7 @@ namespace DevExpress.DashboardWpf.Internal {
 				FillMasterFilterValues(itemState.MasterFilterValues, interactivityClient, interactivityDimensions, filterValues, false);
 			return filterValues;
 		}
-		public static void FillMasterFilterValues(IList<object[]> values, IInteractivityClient interactivityClient,
+		public static void FillMasterFilterValues(this IList<object[]> values, IInteractivityClient interactivityClient,
 				IList<Dimension> interactivityDimensions, List<DimensionFilterValues> filterValues, bool useRootPath) {
 			if (values.Count > 0) {
 				MultiDimensionalData mdData = interactivityClient.MultiDimensionalData;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Drawing;
-using DevExpress.Dashboard;
-using DevExpress.Dashboard.Model;
 using DevExpress.Xpf.Dashboard.Themes;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Editors;

@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Grid;
-using DevExpress.DashboardWpf.DashboardCommon.PropertyMediators;
 
 namespace DevExpress.DashboardWpf.Internal {
 	public interface IGridItemViewModel {

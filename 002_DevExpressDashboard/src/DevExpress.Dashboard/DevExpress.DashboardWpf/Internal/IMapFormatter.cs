@@ -1,4 +1,3 @@
-using DevExpress.Dashboard.Model;
 
 namespace DevExpress.DashboardWpf.Internal {
 	public interface IMapFormatter {

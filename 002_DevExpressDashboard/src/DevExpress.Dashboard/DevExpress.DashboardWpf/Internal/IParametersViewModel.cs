@@ -1,7 +1,7 @@
 using System.Windows;
 
 namespace DevExpress.DashboardWpf.Internal {
-	public interface IParametersViewModel {
+	public partial interface IParametersViewModel {
 		DataTemplate SelectTemplate(ParametersTemplateSelector selector, object parameterViewModel);
 	}
 }

@@ -1,4 +1,3 @@
-using DevExpress.Dashboard.Model;
 using DevExpress.Xpf.Charts;
 
 namespace DevExpress.DashboardWpf.Internal {

@@ -1,4 +1,3 @@
-using DevExpress.Dashboard;
 
 namespace DevExpress.DashboardWpf.Internal {
 	public interface ITreemapNodeGenerator {

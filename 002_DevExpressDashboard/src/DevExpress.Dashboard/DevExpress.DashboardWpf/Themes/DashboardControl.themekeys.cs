@@ -20,5 +20,6 @@ namespace DevExpress.Xpf.Dashboard.Themes {
 		SubTitleForeground,
 		SubTitleFontSize,
 		SubTitleFontWeight,
+		MetroObjectForeground,
 	}
 }

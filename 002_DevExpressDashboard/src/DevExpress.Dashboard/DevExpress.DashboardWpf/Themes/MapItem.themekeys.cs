@@ -32,6 +32,13 @@ namespace DevExpress.Xpf.Dashboard.Themes {
 		GeoPointLayerTemplate,
 		ClusteredGeoPointLayerTemplate,
 		BubbleLayerTemplate,
-		PieLayerTemplate
+		PieLayerTemplate,
+		DeltaColorizerStartColor,
+		DeltaColorizerEndColor,
+		DeltaColorizerNeutralColor,
+		ClusterColorizerLightColor,
+		ClusterColorizerMediumColor,
+		ClusterColorizerDarkColor,
+		ClusterTitleBackground
 	}
 }

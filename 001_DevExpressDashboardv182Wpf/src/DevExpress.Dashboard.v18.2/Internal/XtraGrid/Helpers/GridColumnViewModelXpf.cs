@@ -75,19 +75,19 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public DataTemplate SelectColumnTemplate(GridColumnGeneratorTemplateSelector selector, DashboardResourceProvider<GridItemThemeKeyExtension, GridItemThemeKeys> resourceProvider) {
 			if (IsHiddenColumn) {
-				return resourceProvider.GetResource(GridItemThemeKeys.ColumnVisibilityButtonTemplate, () => selector.HiddenColumnTemplate, x => selector.HiddenColumnTemplate = x);
+				return resourceProvider.GetResource(GridItemThemeKeys.HiddenColumnTemplate, () => selector.HiddenColumnTemplate, x => selector.HiddenColumnTemplate = x);
 			}
 			switch (ColumnViewModel.ColumnType) {
 				case GridColumnType.Delta:
 					if (ColumnViewModel.DisplayMode == GridColumnDisplayMode.Text) {
-						return resourceProvider.GetResource(GridItemThemeKeys.DeltaColumnTemplate, () => selector.DeltaTemplate, x => selector.DeltaTemplate = x);
+						return resourceProvider.GetResource(GridItemThemeKeys.DeltaTemplate, () => selector.DeltaTemplate, x => selector.DeltaTemplate = x);
 					}
 					break;
 				case GridColumnType.Sparkline:
 					if (!ColumnViewModel.ShowStartEndValues) {
-						return resourceProvider.GetResource(GridItemThemeKeys.SparklineColumnTemplate, () => selector.SparklineTemplate, x => selector.SparklineTemplate = x);
+						return resourceProvider.GetResource(GridItemThemeKeys.SparklineTemplate, () => selector.SparklineTemplate, x => selector.SparklineTemplate = x);
 					} else {
-						return resourceProvider.GetResource(GridItemThemeKeys.StartEndSparklineColumnTemplate, () => selector.StartEndSparklineTemplate, x => selector.StartEndSparklineTemplate = x);
+						return resourceProvider.GetResource(GridItemThemeKeys.StartEndSparklineTemplate, () => selector.StartEndSparklineTemplate, x => selector.StartEndSparklineTemplate = x);
 					}
 				case GridColumnType.Hyperlink:
 					if (ColumnViewModel.DataId != null) {

@@ -60,7 +60,7 @@ namespace DevExpress.DashboardWpf.Internal {
         public Format GetConditionFormat(ConditionModel conditionModel, StyleSettingsModel style, System.Windows.Media.Color defaultBackColor)
         {
             Format format = new Format();
-            bool isDarkTheme = (bool)resourceSearcher.FindResource(DashboardControlThemeKeys.IsDark);
+            bool isDarkTheme = (bool)resourceSearcher.FindResource(DashboardControlThemeKeys.IsDarkTheme);
             var defaultColor = ColorHelper.ToColor(defaultBackColor);
             if(style.RangeIndex.HasValue && conditionModel != null) {
                 style = FormatConditionalStyleSettingsProvider.GetStyleSettingsModel(style.RangeIndex.Value, conditionModel, isDarkTheme, defaultColor,
@@ -102,7 +102,7 @@ namespace DevExpress.DashboardWpf.Internal {
 
         public DataBarFormat GetBarConditionFormat(ConditionModel conditionModel, StyleSettingsModel style, System.Windows.Media.Color defaultBackColor) {
             DataBarFormat format = new DataBarFormat();
-            bool isDarkTheme = (bool)resourceSearcher.FindResource(DashboardControlThemeKeys.IsDark);
+            bool isDarkTheme = (bool)resourceSearcher.FindResource(DashboardControlThemeKeys.IsDarkTheme);
             if(style.RangeIndex.HasValue && conditionModel != null) {
                 style = FormatConditionalStyleSettingsProvider.GetStyleSettingsModel(style.RangeIndex.Value, conditionModel, isDarkTheme, ColorHelper.ToColor(defaultBackColor),
                     (type, scheme) => type.ToBarStyleSettingsModel(scheme));

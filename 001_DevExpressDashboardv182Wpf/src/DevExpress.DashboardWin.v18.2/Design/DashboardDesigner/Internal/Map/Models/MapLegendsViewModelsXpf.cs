@@ -54,13 +54,13 @@ namespace DevExpress.DashboardWpf.Internal {
 	}
 	public class DashboardColorListLegend : MapLegendViewModelXpf {
 		public override MapLayerType LayerType { get { return MapLayerType.Dashboards; } }
-		public override MapLegendType LegendType { get { return MapLegendType.DashboardsColorList; } }
+		public override MapLegendType LegendType { get { return MapLegendType.DashboardColorList; } }
 		public DashboardColorListLegend() : base() {
 		}
 	}
 	public class DashboardColorScaleLegend : MapLegendViewModelXpf {
 		public override MapLayerType LayerType { get { return MapLayerType.Dashboards; } }
-		public override MapLegendType LegendType { get { return MapLegendType.DashboardsColorScale; } }
+		public override MapLegendType LegendType { get { return MapLegendType.DashboardColorScale; } }
 		public DashboardColorScaleLegend() : base() {
 		}
 	}

@@ -180,7 +180,7 @@ namespace DevExpress.DashboardWpf.Internal {
         }
 
         public virtual IEnumerable<object> GetFormatConditions() {
-            DevExpress.Xpf.Dashboard.Themes.GridItemThemeKeys defaultColorKey = DevExpress.Xpf.Dashboard.Themes.GridItemThemeKeys.AlternateRow;
+            DevExpress.Xpf.Dashboard.Themes.GridItemThemeKeys defaultColorKey = DevExpress.Xpf.Dashboard.Themes.GridItemThemeKeys.DefaultBackgroundColor;
             Color defaultBackColor = (Color)this.FindResource(defaultColorKey);
             FormatConditionProvider formatProvider = new FormatConditionProvider(this, ConditionalModel);
             showBarOnlyColumns.Clear();

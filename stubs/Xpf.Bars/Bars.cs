@@ -1,0 +1,14 @@
+// Stand-in for DevExpress.Xpf.Core (DevExpress.Xpf.Core.v18.2.dll), namespace DevExpress.Xpf.Bars: only the members this library calls.
+using System.Windows;
+
+namespace DevExpress.Xpf.Bars {
+	public static class BarNameScope {
+		public static readonly DependencyProperty IsScopeOwnerProperty = DependencyProperty.RegisterAttached("IsScopeOwner", typeof(bool), typeof(BarNameScope), new FrameworkPropertyMetadata(false));
+		public static bool GetIsScopeOwner(DependencyObject obj) {
+			return (bool)obj.GetValue(IsScopeOwnerProperty);
+		}
+		public static void SetIsScopeOwner(DependencyObject obj, bool value) {
+			obj.SetValue(IsScopeOwnerProperty, value);
+		}
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in for DevExpress.Xpf.TreeMap (DevExpress.Xpf.TreeMap.v18.2.dll): only the members this library calls.
+using System.Windows;
+using System.Windows.Media;
+
+namespace DevExpress.Xpf.TreeMap {
+	public abstract class TreeMapDependencyObject : Freezable {
+		protected override Freezable CreateInstanceCore() {
+			return CreateObject();
+		}
+		protected abstract TreeMapDependencyObject CreateObject();
+	}
+	public abstract class TreeMapColorizerBase : TreeMapDependencyObject {
+		public abstract Color? GetItemColor(TreeMapItem item, TreeMapItemGroupInfo group);
+	}
+	public class TreeMapItem {
+		public object Tag { get; set; }
+	}
+	public class TreeMapItemGroupInfo {
+	}
+}
