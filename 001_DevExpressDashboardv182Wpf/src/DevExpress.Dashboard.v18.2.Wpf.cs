@@ -418,7 +418,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			return new DevExpress.DashboardWpf.CustomItemDashboardLayoutItem();
 		}
 		protected override DevExpress.DashboardCommon.Native.DashboardRestfulService.DashboardItemDataInfo LoadDataCore(DevExpress.DashboardCommon.Native.DashboardRestfulService.XpfItemState state) {
-			return DevExpress.DashboardWpf.Internal.XpfDataService.GetDashboardItemData(state);
+			return XpfDataService.GetDashboardItemData(state);
 		}
 		protected override void OnDataLoaded(DevExpress.DashboardCommon.Native.DashboardRestfulService.DashboardItemDataInfo result) {
 			base.OnDataLoaded(result);
@@ -490,7 +490,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			}
 		}
 		protected override DevExpress.DashboardCommon.Native.DashboardRestfulService.DashboardItemDataInfo LoadDataCore(DevExpress.DashboardCommon.Native.DashboardRestfulService.XpfItemState state) {
-			return DevExpress.DashboardWpf.Internal.XpfDataService.GetFilterInfo(state);
+			return XpfDataService.GetFilterInfo(state);
 		}
 		protected override void OnDataLoaded(DevExpress.DashboardCommon.Native.DashboardRestfulService.DashboardItemDataInfo result) {
 			this.FilterInfo = result;

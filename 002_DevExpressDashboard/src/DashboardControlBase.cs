@@ -6,13 +6,11 @@ using DevExpress.DashboardWpf.Internal;
 using DevExpress.Utils;
 using DevExpress.Xpf.Utils;
 using System;
-using DevExpress.DashboardWpf.Native;
 using System.CodeDom.Compiler;
 using System.Runtime.CompilerServices;
 using DevExpress.Images;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Compatibility.System;
-using DevExpress.DashboardWpf.EditorServices;
 using DevExpress.Services;
 using DevExpress.Xpf.Core.Native;
 namespace DevExpress.DashboardWpf

@@ -4,11 +4,5 @@ using System.Windows;
 namespace DevExpress.Xpf.Bars {
 	public static class BarNameScope {
 		public static readonly DependencyProperty IsScopeOwnerProperty = DependencyProperty.RegisterAttached("IsScopeOwner", typeof(bool), typeof(BarNameScope), new FrameworkPropertyMetadata(false));
-		public static bool GetIsScopeOwner(DependencyObject obj) {
-			return (bool)obj.GetValue(IsScopeOwnerProperty);
-		}
-		public static void SetIsScopeOwner(DependencyObject obj, bool value) {
-			obj.SetValue(IsScopeOwnerProperty, value);
-		}
 	}
 }

@@ -1,7 +1,11 @@
 // Stand-in for DevExpress.Xpf.Docking (DevExpress.Xpf.Docking.v18.2.dll): only the members this library calls.
+using System;
 using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Xml.Linq;
 
 namespace DevExpress.Xpf.Docking {
 	public enum GroupBorderStyle {
@@ -25,6 +29,28 @@ namespace DevExpress.Xpf.Docking {
 		}
 		public Control GetItem(string name) {
 			return LayoutRoot == null ? null : LayoutRoot.FindItem(name);
+		}
+		// The stand-in keeps the state its groups hold (orientation, selected tab), by group name.
+		public void SaveLayoutToStream(Stream stream) {
+			new XDocument(new XElement("Layout", LayoutRoot == null ? null : SaveGroup(LayoutRoot))).Save(stream);
+		}
+		public void RestoreLayoutFromStream(Stream stream) {
+			XElement root = XDocument.Load(stream).Root.Element("Group");
+			if(root != null && LayoutRoot != null)
+				RestoreGroup(LayoutRoot, root);
+		}
+		static XElement SaveGroup(LayoutGroup group) {
+			return new XElement("Group", new XAttribute("Name", group.Name), new XAttribute("Orientation", group.Orientation), new XAttribute("SelectedTabIndex", group.SelectedTabIndex),
+				group.Items.OfType<LayoutGroup>().Select(SaveGroup));
+		}
+		static void RestoreGroup(LayoutGroup group, XElement element) {
+			group.Orientation = (Orientation)Enum.Parse(typeof(Orientation), (string)element.Attribute("Orientation"));
+			group.SelectedTabIndex = (int)element.Attribute("SelectedTabIndex");
+			foreach(LayoutGroup child in group.Items.OfType<LayoutGroup>()) {
+				XElement childElement = element.Elements("Group").FirstOrDefault(x => (string)x.Attribute("Name") == child.Name);
+				if(childElement != null)
+					RestoreGroup(child, childElement);
+			}
 		}
 	}
 	public class LayoutGroup : Control {

@@ -1,9 +1,23 @@
 // Stand-in for DevExpress.Xpf.PivotGrid (DevExpress.Xpf.PivotGrid.v18.2.dll): only the members this library calls.
+using DevExpress.Mvvm.UI;
+
 namespace DevExpress.Xpf.PivotGrid {
 	public enum FieldArea {
 	}
 	public class CellInfo {
 	}
 	public class FieldValueInfo {
+	}
+	public class EventArgsToCellInfoConverter : IEventArgsConverter {
+		// The real converter hit-tests the rendered pivot grid; the stand-in renders no cells.
+		public object Convert(object sender, object args) {
+			return null;
+		}
+	}
+	public class EventArgsToFieldValueInfoConverter : IEventArgsConverter {
+		// The real converter hit-tests the rendered pivot grid; the stand-in renders no field values.
+		public object Convert(object sender, object args) {
+			return null;
+		}
 	}
 }

@@ -1328,7 +1328,7 @@ namespace DevExpress.DashboardWpf.Internal {
                         if (uniqueValue != null) {
                             item.Attributes.Add(new MapItemAttribute() { Name = SelectionAttributeName, Value = DataController.GetUniqueValue(mapItemAttribute.Value) });
                             DeltaValue deltaValue = DataController.GetDeltaValue(mapItemAttribute.Value, colorizerModel.DeltaValueId);
-                            DeltaColorType colorType = GetDeltaColorType(deltaValue.IndicatorType, deltaValue.IsGood);
+                            DeltaColorType colorType = GetDeltaColorType(deltaValue.IndicatorType.ToEnum<DashboardCommon.IndicatorType, IndicatorType>(), deltaValue.IsGood);
                             if (colorType != DeltaColorType.None) {
                                 item.Attributes.Add(new MapItemAttribute() { Name = DeltaColorAttributeName, Value = (int)colorType });
                             }

@@ -95,7 +95,7 @@ namespace DevExpress.DashboardWpf.Internal {
             }
         }
         bool IgnoreEmptyArgument {
-            get { return string.IsNullOrEmpty(ChartViewModel.Argument.SummaryArgumentMember) ? false : ChartViewModel.Argument.Type != ChartArgumentSummaryType.None; }
+            get { return string.IsNullOrEmpty(ChartViewModel.Argument.SummaryArgumentMember) ? false : ChartViewModel.Argument.Type != ChartArgumentType.Qualitative; }
         }
         string ArgumentDataMember {
             get { return ChartViewModel.Argument.SummaryArgumentMember ?? "Argument"; }

@@ -4,6 +4,7 @@ using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.ViewerData;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.Excel;
+using DevExpress.DashboardWpf.Internal;
 
 namespace DevExpress.DashboardWpf {
 	public class DashboardLoadedEventArgs : EventArgs {

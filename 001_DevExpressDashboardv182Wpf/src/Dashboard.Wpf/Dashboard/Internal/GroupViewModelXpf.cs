@@ -1,6 +1,5 @@
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Service;
-using DevExpress.DashboardWpf.Printing;
 using DevExpress.Xpf.Docking;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.ViewModel;
-using DevExpress.DashboardWpf.Printing;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -10,7 +10,6 @@ using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.Service;
 using DevExpress.DashboardCommon.ViewerData;
-using DevExpress.DashboardWpf.Printing;
 using DevExpress.Utils;
 using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.Xpf.Core.Native;

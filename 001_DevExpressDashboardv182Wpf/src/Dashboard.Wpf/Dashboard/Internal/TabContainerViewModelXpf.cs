@@ -1,7 +1,6 @@
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.Service;
-using DevExpress.DashboardWpf.Native;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.Xpf.Docking;

@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Dashboard.Common.ViewModels;
 using System.Windows.Media;
 
 namespace DevExpress.DashboardWpf.Internal {

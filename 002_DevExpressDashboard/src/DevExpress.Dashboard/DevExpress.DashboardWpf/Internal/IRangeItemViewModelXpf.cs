@@ -3,7 +3,6 @@ using DevExpress.Xpf.Charts;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using DevExpress.DashboardCommon.ViewModel;
-using DevExpress.Xpf.Dashboard.Common.ViewModels;
 
 namespace DevExpress.DashboardWpf.Internal {
 	public interface IRangeItemViewModelXpf {

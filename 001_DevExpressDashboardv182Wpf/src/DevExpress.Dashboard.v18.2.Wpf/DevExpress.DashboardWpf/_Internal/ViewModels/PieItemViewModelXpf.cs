@@ -221,7 +221,7 @@ namespace DevExpress.DashboardWpf.Internal {
                     Expression<Func<PieItem>> pieExpression = () => new PieItem(this, axisPoint) { Series = seriesCollection, ShowTitle = ViewModel.ShowPieCaptions, Title = valueDisplayNames[i], MinWidth = MeasureSize.Width, MinHeight = MeasureSize.Height };
                     PieItem pie = ViewModelSource.Create<PieItem>(pieExpression);
 
-                    ReadOnlyTypedList dataSource = DataController.GetDataSourceXPF(series, null);
+                    var dataSource = DataController.GetDataSourceXPF(series, null);
                     series.DataSource = new PieDataTypedList(pie, dataSource) { Owner = this };
                     pointPointCache[pie] = new Dictionary<object, PiePointItem>();
                     for(int j = 0; j < dataSource.Count; j++) {

@@ -5,7 +5,6 @@ namespace DevExpress.DashboardWpf.Internal {
 	using DevExpress.Xpf.Docking;
 	using DevExpress.Xpf.Core;
 	using DevExpress.Mvvm.Native;
-	using DevExpress.DashboardWpf.Viewer;
 	using System.Linq;
 	using DevExpress.Xpf.Core.Native;
 	using DevExpress.Mvvm.UI.Native;

@@ -1,0 +1,4 @@
+namespace DevExpress.DashboardWpf.Internal {
+	public interface IFixedElementViewModel {
+	}
+}
