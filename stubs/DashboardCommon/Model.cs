@@ -153,23 +153,53 @@ namespace DevExpress.DashboardCommon {
 		readonly DashboardParameterCollection parameters = new DashboardParameterCollection();
 		public DashboardItemCollection Items { get { return items; } }
 		public DashboardItemGroupCollection Groups { get { return groups; } }
-		public DashboardTabPageCollection TabPages { get { return tabPages; } }
+		public DashboardTabPageCollection TabPages {
+			get {
+				foreach(DashboardTabPage page in items.OfType<TabContainerDashboardItem>().SelectMany(container => container.TabPages))
+					if(!tabPages.Contains(page))
+						tabPages.Add(page);
+				return tabPages;
+			}
+		}
 		public DataSourceCollection DataSources { get { return dataSources; } }
 		public DashboardParameterCollection Parameters { get { return parameters; } }
 		public DashboardLayoutGroup LayoutRoot { get; set; }
 		public DashboardTitle Title { get; } = new DashboardTitle();
 		public IEnumerable<DashboardParameterViewModel> GetParameterViewModels(Dashboard dashboard) {
-			return dashboard.Parameters.Select(p => new DashboardParameterViewModel { Name = p.Name, Description = p.Description, DefaultValue = p.Value, Visible = p.Visible }).ToList();
+			return dashboard.Parameters.Select(p => new DashboardParameterViewModel { Name = p.Name, Description = p.Description, Type = GetParameterType(p.Type), DefaultValue = p.Value, Visible = p.Visible }).ToList();
+		}
+		static ParameterType GetParameterType(Type type) {
+			switch(Type.GetTypeCode(type)) {
+				case TypeCode.Boolean: return ParameterType.Boolean;
+				case TypeCode.DateTime: return ParameterType.DateTime;
+				case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal: return ParameterType.Float;
+				case TypeCode.SByte: case TypeCode.Byte: case TypeCode.Int16: case TypeCode.UInt16: case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64: return ParameterType.Integral;
+				default: return type == typeof(Guid) ? ParameterType.Guid : ParameterType.String;
+			}
 		}
 		public bool IsDisposed { get; private set; }
 		public DashboardItem GetDashboardItem(string componentName) {
-			return (DashboardItem)items[componentName] ?? (DashboardItem)groups[componentName] ?? tabPages[componentName];
+			return (DashboardItem)items[componentName] ?? (DashboardItem)groups[componentName] ?? TabPages[componentName];
 		}
+		// The engine also sizes the panes to the client area; this stand-in lays the items out in their containers, weight 1 each.
 		public void RebuildLayout(int clientWidth, int clientHeight) {
-			DashboardLayoutGroup root = new DashboardLayoutGroup();
-			foreach(DashboardItem item in items.Where(i => i.ParentContainer == null))
-				root.ChildNodes.Add(new DashboardLayoutItem(item));
-			LayoutRoot = root;
+			LayoutRoot = CreateLayoutGroup(null, null);
+		}
+		DashboardLayoutGroup CreateLayoutGroup(DashboardItem groupItem, IDashboardItemContainer container) {
+			DashboardLayoutGroup group = new DashboardLayoutGroup { DashboardItem = groupItem };
+			foreach(DashboardItem item in items.Concat(groups).Where(i => i.ParentContainer == container)) {
+				TabContainerDashboardItem tabContainer = item as TabContainerDashboardItem;
+				if(tabContainer != null) {
+					DashboardLayoutGroup tabGroup = new DashboardLayoutGroup { DashboardItem = tabContainer };
+					foreach(DashboardTabPage page in tabContainer.TabPages)
+						tabGroup.ChildNodes.Add(CreateLayoutGroup(page, page));
+					group.ChildNodes.Add(tabGroup);
+				} else if(item is IDashboardItemContainer)
+					group.ChildNodes.Add(CreateLayoutGroup(item, (IDashboardItemContainer)item));
+				else
+					group.ChildNodes.Add(new DashboardLayoutItem(item));
+			}
+			return group;
 		}
 		// Parsing the dashboard XML is the real engine's job: this stand-in reads nothing.
 		public void LoadFromXml(string filePath) {

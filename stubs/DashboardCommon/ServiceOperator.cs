@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.DashboardCommon (DevExpress.Dashboard.v18.2.Core.dll): the engine's service operator that the
 // library's XPFService calls. Loading data, aggregating it and drawing documents are the real engine's job: the data
-// calls below return empty results, and an export writes an empty document of the asked format.
+// calls below return empty results (an item's data has no axes and no measures), and an export writes an empty document
+// of the asked format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +11,7 @@ using System.Text;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.Native.DashboardRestfulService;
 using DevExpress.DashboardCommon.ViewModel;
+using DevExpress.DashboardCommon.ViewerData;
 using DevExpress.XtraPrinting;
 
 namespace DevExpress.DashboardCommon.Service {
@@ -32,7 +34,7 @@ namespace DevExpress.DashboardCommon.Service {
 			return viewModel;
 		}
 		public DashboardItemDataInfo GetItemData(XpfItemState state) {
-			return new DashboardItemDataInfo { ViewModel = GetItemViewModel(state.ItemName), UpdateType = state.UpdateType };
+			return new DashboardItemDataInfo { MDData = new MultiDimensionalData(new DataAxis[0], new MeasureDescriptor[0]), ViewModel = GetItemViewModel(state.ItemName), UpdateType = state.UpdateType };
 		}
 		public DashboardItemDataInfo GetGridData(XpfItemState state) {
 			return GetItemData(state);

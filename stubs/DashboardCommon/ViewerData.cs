@@ -99,6 +99,22 @@ namespace DevExpress.DashboardCommon.ViewerData {
 					return p;
 			return null;
 		}
+		// A point of reloaded data is the same point when it stands at the same place of the same axis:
+		// master filter values kept from earlier data are found again in the new data (ValidateMasterFilterValues, selections).
+		public override bool Equals(object obj) {
+			AxisPoint other = obj as AxisPoint;
+			if(other == null)
+				return false;
+			if(ReferenceEquals(this, other))
+				return true;
+			return other.AxisName == AxisName && object.Equals(other.UniqueValue, UniqueValue)
+				&& (other.Dimension == null ? null : other.Dimension.ID) == (Dimension == null ? null : Dimension.ID)
+				&& object.Equals(other.Parent, Parent);
+		}
+		public override int GetHashCode() {
+			int hash = (AxisName ?? string.Empty).GetHashCode() ^ (UniqueValue == null ? 0 : UniqueValue.GetHashCode());
+			return Parent == null ? hash : hash ^ Parent.GetHashCode() * 31;
+		}
 		public override string ToString() {
 			return DisplayText;
 		}

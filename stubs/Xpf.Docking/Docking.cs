@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using System.Xml.Linq;
 
 namespace DevExpress.Xpf.Docking {
@@ -17,9 +18,36 @@ namespace DevExpress.Xpf.Docking {
 		Default,
 		ContentOnly
 	}
+	// Its layout root is its one visual child, so that the library finds the layout groups and items by name in the visual tree.
 	public class DockLayoutManager : Control {
 		int updateCount;
-		public LayoutGroup LayoutRoot { get; set; }
+		LayoutGroup layoutRoot;
+		public LayoutGroup LayoutRoot {
+			get { return layoutRoot; }
+			set {
+				if(layoutRoot != null)
+					RemoveVisualChild(layoutRoot);
+				layoutRoot = value;
+				if(layoutRoot != null)
+					AddVisualChild(layoutRoot);
+				InvalidateMeasure();
+			}
+		}
+		protected override int VisualChildrenCount { get { return layoutRoot == null ? 0 : 1; } }
+		protected override System.Windows.Media.Visual GetVisualChild(int index) {
+			return layoutRoot;
+		}
+		protected override Size MeasureOverride(Size constraint) {
+			if(layoutRoot == null)
+				return new Size();
+			layoutRoot.Measure(constraint);
+			return layoutRoot.DesiredSize;
+		}
+		protected override Size ArrangeOverride(Size arrangeBounds) {
+			if(layoutRoot != null)
+				layoutRoot.Arrange(new Rect(arrangeBounds));
+			return arrangeBounds;
+		}
 		public void BeginUpdate() {
 			updateCount++;
 		}
@@ -57,6 +85,41 @@ namespace DevExpress.Xpf.Docking {
 		public static readonly DependencyProperty ShowTabHeadersProperty = DependencyProperty.Register("ShowTabHeaders", typeof(bool), typeof(LayoutGroup), new PropertyMetadata(true));
 		public static readonly DependencyProperty TabbedGroupDisplayModeProperty = DependencyProperty.Register("TabbedGroupDisplayMode", typeof(TabbedGroupDisplayMode), typeof(LayoutGroup), new PropertyMetadata(TabbedGroupDisplayMode.Default));
 		readonly ObservableCollection<Control> items = new ObservableCollection<Control>();
+		// Its items are its visual children, side by side along its orientation (the real control also sizes, docks and tabs them).
+		public LayoutGroup() {
+			items.CollectionChanged += (s, e) => {
+				if(e.OldItems != null)
+					foreach(Visual item in e.OldItems)
+						RemoveVisualChild(item);
+				if(e.NewItems != null)
+					foreach(Visual item in e.NewItems)
+						AddVisualChild(item);
+				InvalidateMeasure();
+			};
+		}
+		protected override int VisualChildrenCount { get { return items.Count; } }
+		protected override Visual GetVisualChild(int index) {
+			return items[index];
+		}
+		protected override Size MeasureOverride(Size constraint) {
+			Size size = new Size();
+			foreach(Control item in items) {
+				item.Measure(GetItemSize(constraint));
+				size = Orientation == Orientation.Horizontal ? new Size(size.Width + item.DesiredSize.Width, Math.Max(size.Height, item.DesiredSize.Height)) :
+					new Size(Math.Max(size.Width, item.DesiredSize.Width), size.Height + item.DesiredSize.Height);
+			}
+			return size;
+		}
+		protected override Size ArrangeOverride(Size arrangeBounds) {
+			Size itemSize = GetItemSize(arrangeBounds);
+			for(int i = 0; i < items.Count; i++)
+				items[i].Arrange(Orientation == Orientation.Horizontal ? new Rect(new Point(i * itemSize.Width, 0), itemSize) : new Rect(new Point(0, i * itemSize.Height), itemSize));
+			return arrangeBounds;
+		}
+		Size GetItemSize(Size size) {
+			int count = Math.Max(items.Count, 1);
+			return Orientation == Orientation.Horizontal ? new Size(size.Width / count, size.Height) : new Size(size.Width, size.Height / count);
+		}
 		public new LayoutGroup Parent { get; private set; }
 		public ObservableCollection<Control> Items { get { return items; } }
 		public bool ShowTabHeaders {

@@ -103,9 +103,9 @@ namespace DevExpress.DashboardWpf.Internal {
 				}
 				List<object[]> masterFilterState = itemState.MasterFilterValues;
 				if(masterFilterState != null && masterFilterState.Count > 0 && masterFilterValues.Count == 0) {
-					foreach(string axis in interactivityAxis) {
+					for(int i = 0; i < masterFilterState.Count; i++) {
 						List<AxisPoint> axisPoints = new List<AxisPoint>();
-						for(int i = 0; i < masterFilterState.Count; i++) {
+						foreach(string axis in interactivityAxis) {
 							var uniqueValueRow = masterFilterState[i];
 							if(drillDownState != null && drillDownState.Count > 0)
 								uniqueValueRow = drillDownState.Concat(uniqueValueRow).ToArray();
@@ -324,6 +324,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			SetSingleMasterFilter(axisPointTuple);
 		}
 		public override void OnDataLoaded(MultiDimensionalData mDData) {
+			base.OnDataLoaded(mDData);
 			SetDefaultSingleMasterFilter(mDData);
 		}
 		public override void SetMasterFilter(IList<AxisPointTuple> axisPointTuples) {

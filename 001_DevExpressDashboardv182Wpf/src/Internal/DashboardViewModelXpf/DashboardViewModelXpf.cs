@@ -27,6 +27,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		readonly bool isFullscreenMode;
 		DashboardDependencyController dependencyController;
 		bool allowPrintDashboard;
+		ParametersViewModel parametersViewModel;
 		bool isLoaded;
 
 		public DashboardViewModelXpf(IXPFService dataService, bool isFullscreenMode) {
@@ -60,7 +61,10 @@ namespace DevExpress.DashboardWpf.Internal {
 		public DashboardTitleViewModelXpf Title { get; private set; }
 		public IDashboardItemWrapper Layout { get; private set; }
 		public DashboardErrorViewModel DashboardError { get; private set; }
-		public ParametersViewModel ParametersViewModel { get; set; }
+		public ParametersViewModel ParametersViewModel {
+			get { return parametersViewModel; }
+			set { SetProperty(ref parametersViewModel, value, "ParametersViewModel"); }
+		}
 		public ExportViewModel ExportViewModel { get; set; }
 		public bool IsLoaded { get { return isLoaded; } }
 		public bool UseNeutralFilterMode { get; private set; }
@@ -441,6 +445,7 @@ namespace DevExpress.DashboardWpf.Internal {
 	}
 	public class NullDashboardViewModel : DashboardViewModelXpf {
 		public NullDashboardViewModel(IXPFService dataService) : base(dataService, false) {
+			ParametersViewModel = CreateParametersViewModel();
 		}
 		public override bool AllowLoading { get { return false; } }
 	}
