@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Dashboard.v18.2.Core: the typed-list and parameter look-up types handed to this area. No PresentationCore/Framework here.
+// Stand-in for DevExpress.DashboardCommon (DevExpress.Dashboard.v18.2.Core.dll): the typed-list and parameter look-up types. No PresentationCore/Framework here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
