@@ -55,17 +55,6 @@ namespace DevExpress.DashboardWpf.Internal {
 			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(this, true);
 			return new PropertyDescriptorCollection(GetProperties().Select(name => IsReadonly(name) ? TypeDescriptor.CreateProperty(GetType(), properties[name], ReadOnlyAttribute.Yes) : properties[name]).ToArray());
 		}
-		PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() { return ((ICustomTypeDescriptor)this).GetProperties(null); }
-		AttributeCollection ICustomTypeDescriptor.GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
-		string ICustomTypeDescriptor.GetClassName() { return TypeDescriptor.GetClassName(this, true); }
-		string ICustomTypeDescriptor.GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
-		TypeConverter ICustomTypeDescriptor.GetConverter() { return TypeDescriptor.GetConverter(this, true); }
-		EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
-		PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() { return TypeDescriptor.GetDefaultProperty(this, true); }
-		object ICustomTypeDescriptor.GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
-		EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this, true); }
-		EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
-		object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) { return this; }
 	}
 	public class ImagePropertiesContainer : ExportPropertiesContainerBase<DashboardImageExportOptions> {
 		public static IList<string> ExportToImageOptions = new string[] { "ShowTitle", "Title", "ImageFormat", "ScaleFactor" };
