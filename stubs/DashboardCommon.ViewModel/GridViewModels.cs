@@ -29,6 +29,8 @@ namespace DevExpress.DashboardCommon.ViewModel {
 	public class GridColumnTotalViewModel {
 	}
 	public class PivotColumnViewModel {
+		public string DataId { get; set; }
+		public string Caption { get; set; }
 	}
 	public class SparklineOptionsViewModel {
 		public SparklineViewType ViewType { get; set; }
@@ -68,6 +70,8 @@ namespace DevExpress.DashboardCommon.ViewModel {
 		public string NormalizedValueMeasureId { get; set; }
 	}
 	public class PivotFormatRuleModel : FormatRuleModelBase {
+		public string ApplyToDataId { get; set; }
+		public string NormalizedValueMeasureId { get; set; }
 	}
 	public class StyleSettingsModel {
 		public int RuleIndex { get; set; }

@@ -133,6 +133,10 @@ namespace DevExpress.DashboardCommon {
 		readonly DashboardItemInteractivityOptions interactivityOptions = new DashboardItemInteractivityOptions();
 		public DashboardItemInteractivityOptions InteractivityOptions { get { return interactivityOptions; } }
 	}
+	public class TreemapDashboardItem : DataDashboardItem {
+	}
+	public class PivotDashboardItem : DataDashboardItem {
+	}
 	public class DashboardItemInteractivityOptions {
 		public TargetDimensions TargetDimensions { get; set; }
 		public bool IsDrillDownEnabled { get; set; }

@@ -13,6 +13,7 @@ using DevExpress.DashboardCommon.Native.DashboardRestfulService;
 using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.DashboardCommon.ViewerData;
 using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
 
 namespace DevExpress.DashboardCommon.Service {
 	public class DashboardServiceOperator {
@@ -28,7 +29,9 @@ namespace DevExpress.DashboardCommon.Service {
 				return null;
 			DashboardItemViewModel viewModel = item is ChartDashboardItem ? new ChartDashboardItemViewModel() :
 				item is PieDashboardItem ? new PieDashboardItemViewModel() :
-				item is RangeFilterDashboardItem ? new RangeFilterDashboardItemViewModel() : new DashboardItemViewModel();
+				item is RangeFilterDashboardItem ? new RangeFilterDashboardItemViewModel() :
+				item is TreemapDashboardItem ? new TreemapDashboardItemViewModel() :
+				item is PivotDashboardItem ? new PivotDashboardItemViewModel() : new DashboardItemViewModel();
 			viewModel.Caption = item.Name ?? item.ComponentName;
 			viewModel.ShowCaption = true;
 			return viewModel;
@@ -56,7 +59,12 @@ namespace DevExpress.DashboardCommon.Service {
 			stream.Write(document, 0, document.Length);
 		}
 		public Tuple<IReportHolder, ExportInfo> GetReportInfo(DashboardPrintPreviewOptions printPreviewOptions, DashboardState state, ViewerState viewerState, DashboardExportMode mode, string itemName, string title) {
-			return new Tuple<IReportHolder, ExportInfo>(null, new ExportInfo());
+			return new Tuple<IReportHolder, ExportInfo>(new ReportHolder(), new ExportInfo { ViewerState = viewerState, ItemName = itemName });
+		}
+		// The real engine builds the dashboard's report here; the stand-in's report is empty.
+		class ReportHolder : IReportHolder {
+			readonly XtraReport report = new XtraReport();
+			public XtraReport Report { get { return report; } }
 		}
 		static byte[] GetEmptyDocument(DashboardExportFormat format, IDashboardExportOptions options) {
 			switch(format) {

@@ -84,6 +84,7 @@ namespace DevExpress.Xpf.Docking {
 	public class LayoutGroup : Control {
 		public static readonly DependencyProperty ShowTabHeadersProperty = DependencyProperty.Register("ShowTabHeaders", typeof(bool), typeof(LayoutGroup), new PropertyMetadata(true));
 		public static readonly DependencyProperty TabbedGroupDisplayModeProperty = DependencyProperty.Register("TabbedGroupDisplayMode", typeof(TabbedGroupDisplayMode), typeof(LayoutGroup), new PropertyMetadata(TabbedGroupDisplayMode.Default));
+		public static readonly DependencyProperty SelectedTabIndexProperty = DependencyProperty.Register("SelectedTabIndex", typeof(int), typeof(LayoutGroup), new PropertyMetadata(0));
 		readonly ObservableCollection<Control> items = new ObservableCollection<Control>();
 		// Its items are its visual children, side by side along its orientation (the real control also sizes, docks and tabs them).
 		public LayoutGroup() {
@@ -134,7 +135,11 @@ namespace DevExpress.Xpf.Docking {
 		public Orientation Orientation { get; set; }
 		public bool AllowExpand { get; set; }
 		public bool ArrangeAllCachedTabs { get; set; }
-		public int SelectedTabIndex { get; set; }
+		// The real control sets it when the user clicks a tab header.
+		public int SelectedTabIndex {
+			get { return (int)GetValue(SelectedTabIndexProperty); }
+			set { SetValue(SelectedTabIndexProperty, value); }
+		}
 		public Control SelectedItem { get { return SelectedTabIndex >= 0 && SelectedTabIndex < items.Count ? items[SelectedTabIndex] : null; } }
 		public void Add(Control item) {
 			items.Add(item);

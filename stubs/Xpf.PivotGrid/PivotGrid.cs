@@ -3,6 +3,7 @@ using DevExpress.Mvvm.UI;
 
 namespace DevExpress.Xpf.PivotGrid {
 	public enum FieldArea {
+		RowArea, ColumnArea, FilterArea, DataArea
 	}
 	public class CellInfo {
 	}

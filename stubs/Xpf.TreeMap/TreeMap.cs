@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Xpf.TreeMap (DevExpress.Xpf.TreeMap.v18.2.dll): only the members this library calls.
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace DevExpress.Xpf.TreeMap {
@@ -16,5 +17,15 @@ namespace DevExpress.Xpf.TreeMap {
 		public object Tag { get; set; }
 	}
 	public class TreeMapItemGroupInfo {
+	}
+	public class TreeMapControl : Control {
+		// The real control hit-tests its rendered items; the stand-in renders none.
+		public TreeMapHitInfo CalcHitInfo(Point point) {
+			return new TreeMapHitInfo();
+		}
+	}
+	public class TreeMapHitInfo {
+		public bool InItem { get { return Item != null; } }
+		public TreeMapItem Item { get; internal set; }
 	}
 }

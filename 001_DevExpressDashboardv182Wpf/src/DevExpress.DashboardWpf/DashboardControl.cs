@@ -170,6 +170,7 @@ namespace DevExpress.DashboardWpf {
 			this.IsFullscreenDashboardViewModelValid = true;
 			this.UpdateAction = new DevExpress.Xpf.Core.Native.PostponedAction(() => !IsLoaded);
 			this.MaximizeItemAnimationDuration = new Duration(TimeSpan.FromMilliseconds(150));
+			this.SetCurrentValue(TemplateProperty, DashboardControlTemplate.Create());
 		}
 		void UpdateDashboard() {
 			IsUpdateRequired = false;

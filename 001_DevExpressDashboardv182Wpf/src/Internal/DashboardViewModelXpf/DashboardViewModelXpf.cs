@@ -159,6 +159,10 @@ namespace DevExpress.DashboardWpf.Internal {
 				return ViewModelSource.Create(() => new ComboBoxDashboardItemViewModelXpf(this, name));
 			if(itemViewModel is ListBoxDashboardItemViewModel)
 				return ViewModelSource.Create(() => new ListBoxDashboardItemViewModelXpf(this, name));
+			if(itemViewModel is TreemapDashboardItemViewModel)
+				return ViewModelSource.Create(() => new TreemapItemViewModelXpf(this, name));
+			if(itemViewModel is PivotDashboardItemViewModel)
+				return ViewModelSource.Create(() => new PivotItemViewModelXpf(this, name));
 			return ViewModelSource.Create(() => new CustomItemViewModelXpf(this, name));
 		}
 		DashboardItemWrapper CreateLayoutWrapper(IDashboardLayoutNode node) {
@@ -168,6 +172,9 @@ namespace DevExpress.DashboardWpf.Internal {
 			foreach(IDashboardLayoutNode child in GetChildNodes(node))
 				wrapper.AddChild(CreateLayoutWrapper(child));
 			return wrapper;
+		}
+		public override IList<string> GetPdfProperties() {
+			return PdfPropertiesContainer.ExportToPdfDashboardOptions;
 		}
 		public LayoutGroupViewModel CreateLogicalGroupViewModel() {
 			return ViewModelSource.Create(() => new LayoutGroupViewModel(this));
@@ -385,6 +392,19 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		internal void RaiseItemMouseDoubleClick(BaseDashboardItemViewModelXpf item, Func<DataPointInfo> getDataPointInfo) {
 			RaiseItemMouseAction(ItemMouseDoubleClick, item, getDataPointInfo);
+		}
+		internal void RaiseItemMouseEnter(BaseDashboardItemViewModelXpf item) {
+			RaiseItemMouse(ItemMouseEnter, item);
+		}
+		internal void RaiseItemMouseLeave(BaseDashboardItemViewModelXpf item) {
+			RaiseItemMouse(ItemMouseLeave, item);
+		}
+		internal void RaiseItemMouseWheel(BaseDashboardItemViewModelXpf item) {
+			RaiseItemMouse(ItemMouseWheel, item);
+		}
+		void RaiseItemMouse(DashboardItemMouseWpfEventHandler handler, BaseDashboardItemViewModelXpf item) {
+			if(handler != null)
+				handler(this, new DashboardItemMouseWpfEventArgs(item.DashboardItemName));
 		}
 		void RaiseItemMouseAction(DashboardItemMouseActionWpfEventHandler handler, BaseDashboardItemViewModelXpf item, Func<DataPointInfo> getDataPointInfo) {
 			if(handler != null)

@@ -16,6 +16,7 @@ namespace DevExpress.DashboardWpf {
 			DependencyPropertyRegistrator<DashboardLayoutGroup>.New()
 				.OverrideDefaultStyleKey()
 				.OverrideMetadata(ShowTabHeadersProperty, (DashboardLayoutGroup d) => { d.OnShowTabHeadersChanged(); })
+				.OverrideMetadata(SelectedTabIndexProperty, (DashboardLayoutGroup d) => { d.OnSelectedTabIndexChanged(); })
 				.Register(d => d.ContextMenuTemplate, out ContextMenuTemplateProperty)
 				.Register(d => d.CaptionCustomizationsTemplate, out CaptionCustomizationsTemplateProperty);
 		}
@@ -47,6 +48,11 @@ namespace DevExpress.DashboardWpf {
 			base.OnContextMenuOpening(e);
 			if(Parent != null)
 				contextTemplate.OnContextMenuOpening(e);
+		}
+		void OnSelectedTabIndexChanged() {
+			TabContainerViewModelXpf viewModel = DataContext as TabContainerViewModelXpf;
+			if(viewModel != null && SelectedItem != null)
+				viewModel.DashboardViewModel.SetSelectedTabPage(Name, SelectedItem.Name, true);
 		}
 		void OnShowTabHeadersChanged() {
 			SetCurrentValue(TabbedGroupDisplayModeProperty, ShowTabHeaders ? TabbedGroupDisplayMode.Default : TabbedGroupDisplayMode.ContentOnly);

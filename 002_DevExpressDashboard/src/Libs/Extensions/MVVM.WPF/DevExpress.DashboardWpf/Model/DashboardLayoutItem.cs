@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.DashboardWpf.Internal;
+using DevExpress.Mvvm.Native;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Docking;
 namespace DevExpress.DashboardWpf {
@@ -57,6 +58,18 @@ namespace DevExpress.DashboardWpf {
 		protected override void OnContextMenuOpening(ContextMenuEventArgs e) {
 			base.OnContextMenuOpening(e);
 			contextTemplate.OnContextMenuOpening(e);
+		}
+		protected override void OnMouseEnter(MouseEventArgs e) {
+			base.OnMouseEnter(e);
+			(Content as BaseDashboardItemViewModelXpf).Do(x => x.DashboardViewModel.RaiseItemMouseEnter(x));
+		}
+		protected override void OnMouseLeave(MouseEventArgs e) {
+			base.OnMouseLeave(e);
+			(Content as BaseDashboardItemViewModelXpf).Do(x => x.DashboardViewModel.RaiseItemMouseLeave(x));
+		}
+		protected override void OnMouseWheel(MouseWheelEventArgs e) {
+			base.OnMouseWheel(e);
+			(Content as BaseDashboardItemViewModelXpf).Do(x => x.DashboardViewModel.RaiseItemMouseWheel(x));
 		}
 	}
 }
