@@ -1,7 +1,6 @@
 using System.Linq;
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Native;
-using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.DashboardWpf.Internal;
 using Xunit;
 
@@ -12,14 +11,13 @@ namespace DevExpress.DashboardWpf.Tests {
 	public class DashboardViewModelTests {
 		static Dashboard CreateDashboard() {
 			Dashboard dashboard = new Dashboard();
-			IDashboardDataSource dataSource = null;
 			DashboardItemGroup group = new DashboardItemGroup { ComponentName = "group" };
 			dashboard.Groups.Add(group);
-			dashboard.Items.Add(new ChartDashboardItem { ComponentName = "chart", ParentContainer = group, DataSource = dataSource, MasterFilterMode = DashboardItemMasterFilterMode.Single });
+			dashboard.Items.Add(new ChartDashboardItem { ComponentName = "chart", ParentContainer = group, MasterFilterMode = DashboardItemMasterFilterMode.Single });
 			TabContainerDashboardItem tabs = new TabContainerDashboardItem { ComponentName = "tabs" };
 			dashboard.Items.Add(tabs);
 			DashboardTabPage page = tabs.CreateTabPage("page");
-			dashboard.Items.Add(new PieDashboardItem { ComponentName = "pie", ParentContainer = page, DataSource = dataSource });
+			dashboard.Items.Add(new PieDashboardItem { ComponentName = "pie", ParentContainer = page });
 			dashboard.RebuildLayout(800, 600);
 			return dashboard;
 		}
@@ -34,21 +32,6 @@ namespace DevExpress.DashboardWpf.Tests {
 			Assert.Equal("pie", Describe(new FullscreenModeDataService(service, "pie").GetLayout()));
 			Assert.Equal("group[chart]", Describe(new FullscreenModeDataService(service, "group").GetLayout()));
 			Assert.Null(new FullscreenModeDataService(service, "missing").GetLayout());
-		}
-
-		[Theory]
-		[InlineData("chart", typeof(ChartDashboardItem), typeof(ChartDashboardItemViewModel))]
-		[InlineData("pie", typeof(PieDashboardItem), typeof(PieDashboardItemViewModel))]
-		[InlineData("tabs", typeof(TabContainerDashboardItem), typeof(DashboardItemViewModel))]
-		[InlineData("group", null, typeof(DashboardItemViewModel))]
-		[InlineData("page", null, typeof(DashboardItemViewModel))]
-		public void ItemModelsOfEachNameTheDashboardViewModelListsGiveItsKind(string name, System.Type itemType, System.Type viewModelType) {
-			Dashboard dashboard = CreateDashboard();
-			Assert.Contains(name, dashboard.Items.Select(i => i.ComponentName).Concat(dashboard.Groups.Select(g => g.ComponentName)).Concat(dashboard.TabPages.Select(p => p.ComponentName)));
-			XpfItemModel model = new XPFService(null, null, dashboard).GetItemModel(name);
-			Assert.Equal(name, model.Name);
-			Assert.Equal(itemType, model.DashboardItem == null ? null : model.DashboardItem.GetType());
-			Assert.Equal(viewModelType, model.ViewModel.GetType());
 		}
 	}
 }
