@@ -1,18 +1,8 @@
 // Stand-in for DevExpress.Mvvm (DevExpress.Mvvm.v18.2.dll): POCO view models, data annotations and MayBe helpers. No PresentationCore/Framework here.
 using System;
 using System.Collections.Generic;
-using System.Linq.Expressions;
 
 namespace DevExpress.Mvvm.POCO {
-	public static class ViewModelSource {
-		// The real one emits a subclass whose virtual properties notify; this stand-in just calls the factory it is given.
-		public static T Create<T>(Expression<Func<T>> constructorExpression) where T : class {
-			return constructorExpression.Compile()();
-		}
-		public static T Create<T>() where T : class, new() {
-			return new T();
-		}
-	}
 	public static class POCOViewModelExtensions {
 		public static T GetParentViewModel<T>(this object viewModel) where T : class {
 			return (viewModel as ISupportParentViewModel)?.ParentViewModel as T;

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Native;
+using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.DashboardWpf.Internal;
+using DevExpress.Mvvm.POCO;
 using Xunit;
 
 namespace DevExpress.DashboardWpf.Tests {
@@ -32,6 +35,19 @@ namespace DevExpress.DashboardWpf.Tests {
 			Assert.Equal("pie", Describe(new FullscreenModeDataService(service, "pie").GetLayout()));
 			Assert.Equal("group[chart]", Describe(new FullscreenModeDataService(service, "group").GetLayout()));
 			Assert.Null(new FullscreenModeDataService(service, "missing").GetLayout());
+		}
+
+		[Fact]
+		public void ParameterValueEditedInTheDialogNotifiesOncePerChange() {
+			// As ParametersViewModel.CreateParameterViewModel creates it (the parameters view model itself needs the WPF control).
+			DashboardParameterViewModel model = new DashboardParameterViewModel { Name = "Year", DefaultValue = 2018 };
+			ParameterViewModel parameter = ViewModelSource.Create(() => new ParameterViewModel(null, model));
+			List<string> changes = new List<string>();
+			parameter.PropertyChanged += (s, e) => changes.Add(e.PropertyName + "=" + parameter.Value);
+			parameter.Value = 2018;
+			parameter.Value = 2019;
+			parameter.Value = 2019;
+			Assert.Equal(new[] { "Value=2019" }, changes);
 		}
 	}
 }
