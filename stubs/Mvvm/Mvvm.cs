@@ -7,6 +7,8 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/mvvm", "DevExpress.Mvvm")]
+
 namespace DevExpress.Mvvm {
 	public abstract class BindableBase : INotifyPropertyChanged {
 		public event PropertyChangedEventHandler PropertyChanged;

@@ -8,6 +8,9 @@ using System.Windows;
 using System.Windows.Media;
 using DevExpress.Mvvm.UI.Interactivity;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/mvvm", "DevExpress.Mvvm.UI")]
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/mvvm", "DevExpress.Mvvm.UI.Interactivity")]
+
 namespace DevExpress.Mvvm.UI.Interactivity {
 	public abstract class Behavior : Freezable {
 		public DependencyObject AssociatedObject { get; private set; }
@@ -83,6 +86,40 @@ namespace DevExpress.Mvvm.UI {
 			return args is TArgs ? Convert(sender, (TArgs)args) : null;
 		}
 		protected abstract object Convert(object sender, TArgs args);
+	}
+	// Runs its command when the named event of the object it is attached to fires, with the event's arguments converted by
+	// EventArgsConverter where one is set (or the arguments themselves where PassEventArgsToCommand, else CommandParameter).
+	public class EventToCommand : Behavior<DependencyObject> {
+		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(System.Windows.Input.ICommand), typeof(EventToCommand));
+		public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register("CommandParameter", typeof(object), typeof(EventToCommand));
+		System.Reflection.EventInfo eventInfo;
+		Delegate handler;
+		public string EventName { get; set; }
+		public IEventArgsConverter EventArgsConverter { get; set; }
+		public bool PassEventArgsToCommand { get; set; }
+		public System.Windows.Input.ICommand Command {
+			get { return (System.Windows.Input.ICommand)GetValue(CommandProperty); }
+			set { SetValue(CommandProperty, value); }
+		}
+		public object CommandParameter {
+			get { return GetValue(CommandParameterProperty); }
+			set { SetValue(CommandParameterProperty, value); }
+		}
+		protected override void OnAttached() {
+			base.OnAttached();
+			eventInfo = AssociatedObject.GetType().GetEvent(EventName);
+			handler = Delegate.CreateDelegate(eventInfo.EventHandlerType, this, typeof(EventToCommand).GetMethod("OnEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
+			eventInfo.AddEventHandler(AssociatedObject, handler);
+		}
+		protected override void OnDetaching() {
+			eventInfo.RemoveEventHandler(AssociatedObject, handler);
+			base.OnDetaching();
+		}
+		void OnEvent(object sender, EventArgs e) {
+			object parameter = EventArgsConverter != null ? EventArgsConverter.Convert(sender, e) : PassEventArgsToCommand ? e : CommandParameter;
+			if(Command != null && Command.CanExecute(parameter))
+				Command.Execute(parameter);
+		}
 	}
 	public abstract class ViewServiceBase : Behavior<FrameworkElement> {
 		ISupportServices client;

@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Charts.Native;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/charts", "DevExpress.Xpf.Charts")]
+
 namespace DevExpress.Xpf.Charts.Native {
 	public interface IOwnedElement {
 		object Owner { get; }

@@ -3,6 +3,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/core", "DevExpress.Xpf.Core")]
+
 namespace DevExpress.Xpf.Core {
 	public class Locker {
 		int lockCount;

@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Xml.Linq;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/docking", "DevExpress.Xpf.Docking")]
+
 namespace DevExpress.Xpf.Docking {
 	public enum GroupBorderStyle {
 		NoBorder,

@@ -11,6 +11,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/grid", "DevExpress.Xpf.Grid")]
+
 namespace DevExpress.Xpf.Grid {
 	public class GridControl : Control {
 		public const int InvalidRowHandle = int.MinValue;

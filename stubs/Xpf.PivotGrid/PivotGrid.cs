@@ -1,6 +1,8 @@
 // Stand-in for DevExpress.Xpf.PivotGrid (DevExpress.Xpf.PivotGrid.v18.2.dll): only the members this library calls.
 using DevExpress.Mvvm.UI;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/pivotgrid", "DevExpress.Xpf.PivotGrid")]
+
 namespace DevExpress.Xpf.PivotGrid {
 	public enum FieldArea {
 		RowArea, ColumnArea, FilterArea, DataArea

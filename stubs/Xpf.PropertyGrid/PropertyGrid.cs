@@ -2,6 +2,8 @@
 using System.Windows;
 using System.Windows.Controls;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/propertygrid", "DevExpress.Xpf.PropertyGrid")]
+
 namespace DevExpress.Xpf.PropertyGrid {
 	public class RowData {
 		public object Parent { get; set; }

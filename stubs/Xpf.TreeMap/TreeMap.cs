@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
+[assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/treemap", "DevExpress.Xpf.TreeMap")]
+
 namespace DevExpress.Xpf.TreeMap {
 	public abstract class TreeMapDependencyObject : Freezable {
 		protected override Freezable CreateInstanceCore() {
