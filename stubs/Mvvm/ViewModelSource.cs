@@ -252,6 +252,8 @@ namespace DevExpress.Mvvm.POCO {
 				if(parameters.Length == 0)
 					return new object[0];
 				Type type = parameters[0].ParameterType;
+				if(parameter is string && type != typeof(string))
+					return new[] { TypeDescriptor.GetConverter(type).ConvertFromInvariantString((string)parameter) };
 				return new[] { type.IsInstanceOfType(parameter) ? parameter : type.IsValueType ? Activator.CreateInstance(type) : null };
 			}
 		}

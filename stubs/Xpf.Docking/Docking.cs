@@ -1,10 +1,13 @@
 // Stand-in for DevExpress.Xpf.Docking (DevExpress.Xpf.Docking.v18.2.dll): only the members this library calls.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Linq;
 
@@ -83,13 +86,32 @@ namespace DevExpress.Xpf.Docking {
 			}
 		}
 	}
+	// Lays its items out along its orientation, sized by their ItemWidth/ItemHeight (star, pixel or auto), under its caption (Caption shown with
+	// CaptionTemplate where ShowCaption); a Tabbed group shows only its selected item, under a strip of tab headers (the items' captions) that
+	// scrolls (HasScroll tells whether it overflows; ComponentCommands.ScrollPageLeft/Right scroll it) and, where CanShowItemsInSelectorMenu(),
+	// offers its items in a menu (ApplicationCommands.ContextMenu). The real control also docks, resizes and floats them.
 	public class LayoutGroup : Control {
-		public static readonly DependencyProperty ShowTabHeadersProperty = DependencyProperty.Register("ShowTabHeaders", typeof(bool), typeof(LayoutGroup), new PropertyMetadata(true));
-		public static readonly DependencyProperty TabbedGroupDisplayModeProperty = DependencyProperty.Register("TabbedGroupDisplayMode", typeof(TabbedGroupDisplayMode), typeof(LayoutGroup), new PropertyMetadata(TabbedGroupDisplayMode.Default));
-		public static readonly DependencyProperty SelectedTabIndexProperty = DependencyProperty.Register("SelectedTabIndex", typeof(int), typeof(LayoutGroup), new PropertyMetadata(0));
+		public static readonly DependencyProperty ShowTabHeadersProperty = DependencyProperty.Register("ShowTabHeaders", typeof(bool), typeof(LayoutGroup), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsMeasure));
+		public static readonly DependencyProperty TabbedGroupDisplayModeProperty = DependencyProperty.Register("TabbedGroupDisplayMode", typeof(TabbedGroupDisplayMode), typeof(LayoutGroup), new FrameworkPropertyMetadata(TabbedGroupDisplayMode.Default, FrameworkPropertyMetadataOptions.AffectsMeasure));
+		public static readonly DependencyProperty SelectedTabIndexProperty = DependencyProperty.Register("SelectedTabIndex", typeof(int), typeof(LayoutGroup), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsMeasure, (d, e) => ((LayoutGroup)d).UpdateTabHeaders()));
+		public static readonly DependencyProperty GroupBorderStyleProperty = DependencyProperty.Register("GroupBorderStyle", typeof(GroupBorderStyle), typeof(LayoutGroup), new FrameworkPropertyMetadata(GroupBorderStyle.NoBorder, FrameworkPropertyMetadataOptions.AffectsMeasure));
+		public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(object), typeof(LayoutGroup), new PropertyMetadata(null, (d, e) => ((LayoutGroup)d).Parent?.UpdateTabHeaders()));
+		public static readonly DependencyProperty CaptionTemplateProperty = DependencyProperty.Register("CaptionTemplate", typeof(DataTemplate), typeof(LayoutGroup));
+		public static readonly DependencyProperty ShowCaptionProperty = DependencyProperty.Register("ShowCaption", typeof(bool), typeof(LayoutGroup), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsMeasure));
+		public static readonly DependencyProperty HasScrollProperty = DependencyProperty.Register("HasScroll", typeof(bool), typeof(LayoutGroup));
+		public static readonly DependencyProperty ItemWidthProperty = DependencyProperty.Register("ItemWidth", typeof(GridLength), typeof(LayoutGroup), new FrameworkPropertyMetadata(new GridLength(1, GridUnitType.Star), FrameworkPropertyMetadataOptions.AffectsParentMeasure));
+		public static readonly DependencyProperty ItemHeightProperty = DependencyProperty.Register("ItemHeight", typeof(GridLength), typeof(LayoutGroup), new FrameworkPropertyMetadata(new GridLength(1, GridUnitType.Star), FrameworkPropertyMetadataOptions.AffectsParentMeasure));
 		readonly ObservableCollection<Control> items = new ObservableCollection<Control>();
-		// Its items are its visual children, side by side along its orientation (the real control also sizes, docks and tabs them).
+		readonly ContentPresenter header = new ContentPresenter();
+		readonly StackPanel tabHeaders = new StackPanel { Orientation = Orientation.Horizontal };
+		readonly ScrollViewer tabStrip = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden, VerticalScrollBarVisibility = ScrollBarVisibility.Disabled };
 		public LayoutGroup() {
+			header.SetBinding(ContentPresenter.ContentProperty, new System.Windows.Data.Binding("Caption") { Source = this });
+			header.SetBinding(ContentPresenter.ContentTemplateProperty, new System.Windows.Data.Binding("CaptionTemplate") { Source = this });
+			tabStrip.Content = tabHeaders;
+			tabStrip.ScrollChanged += (s, e) => SetCurrentValue(HasScrollProperty, tabStrip.ExtentWidth > tabStrip.ViewportWidth);
+			AddVisualChild(header);
+			AddVisualChild(tabStrip);
 			items.CollectionChanged += (s, e) => {
 				if(e.OldItems != null)
 					foreach(Visual item in e.OldItems)
@@ -97,31 +119,109 @@ namespace DevExpress.Xpf.Docking {
 				if(e.NewItems != null)
 					foreach(Visual item in e.NewItems)
 						AddVisualChild(item);
+				UpdateTabHeaders();
 				InvalidateMeasure();
 			};
+			CommandBindings.Add(new CommandBinding(ComponentCommands.ScrollPageLeft, (s, e) => tabStrip.LineLeft(), (s, e) => e.CanExecute = HasScroll));
+			CommandBindings.Add(new CommandBinding(ComponentCommands.ScrollPageRight, (s, e) => tabStrip.LineRight(), (s, e) => e.CanExecute = HasScroll));
+			CommandBindings.Add(new CommandBinding(ApplicationCommands.ContextMenu, (s, e) => ShowItemsSelectorMenu(), (s, e) => e.CanExecute = CanShowItemsInSelectorMenu()));
 		}
-		protected override int VisualChildrenCount { get { return items.Count; } }
+		bool IsTabbed { get { return GroupBorderStyle == GroupBorderStyle.Tabbed; } }
+		bool IsHeaderVisible { get { return ShowCaption && (Parent == null || !Parent.IsTabbed); } }
+		bool IsTabStripVisible { get { return IsTabbed && TabbedGroupDisplayMode == TabbedGroupDisplayMode.Default; } }
+		protected override int VisualChildrenCount { get { return items.Count + 2; } }
 		protected override Visual GetVisualChild(int index) {
-			return items[index];
+			return index == 0 ? header : index == 1 ? (Visual)tabStrip : items[index - 2];
 		}
 		protected override Size MeasureOverride(Size constraint) {
+			Size top = MeasureTop(constraint);
+			Size rest = new Size(constraint.Width, Math.Max(0, constraint.Height - top.Height));
 			Size size = new Size();
-			foreach(Control item in items) {
-				item.Measure(GetItemSize(constraint));
-				size = Orientation == Orientation.Horizontal ? new Size(size.Width + item.DesiredSize.Width, Math.Max(size.Height, item.DesiredSize.Height)) :
-					new Size(Math.Max(size.Width, item.DesiredSize.Width), size.Height + item.DesiredSize.Height);
+			foreach(KeyValuePair<Control, Rect> pair in GetItemRects(rest, true)) {
+				pair.Key.Measure(pair.Value.IsEmpty ? new Size() : pair.Value.Size);
+				if(pair.Value.IsEmpty)
+					continue;
+				size = Orientation == Orientation.Horizontal ? new Size(size.Width + pair.Key.DesiredSize.Width, Math.Max(size.Height, pair.Key.DesiredSize.Height)) :
+					new Size(Math.Max(size.Width, pair.Key.DesiredSize.Width), size.Height + pair.Key.DesiredSize.Height);
 			}
-			return size;
+			return new Size(Math.Max(size.Width, top.Width), size.Height + top.Height);
 		}
 		protected override Size ArrangeOverride(Size arrangeBounds) {
-			Size itemSize = GetItemSize(arrangeBounds);
-			for(int i = 0; i < items.Count; i++)
-				items[i].Arrange(Orientation == Orientation.Horizontal ? new Rect(new Point(i * itemSize.Width, 0), itemSize) : new Rect(new Point(0, i * itemSize.Height), itemSize));
+			double headerHeight = IsHeaderVisible ? header.DesiredSize.Height : 0;
+			double stripHeight = IsTabStripVisible ? tabStrip.DesiredSize.Height : 0;
+			header.Arrange(new Rect(0, 0, arrangeBounds.Width, headerHeight));
+			tabStrip.Arrange(new Rect(0, headerHeight, arrangeBounds.Width, stripHeight));
+			Size rest = new Size(arrangeBounds.Width, Math.Max(0, arrangeBounds.Height - headerHeight - stripHeight));
+			foreach(KeyValuePair<Control, Rect> pair in GetItemRects(rest, false))
+				pair.Key.Arrange(pair.Value.IsEmpty ? new Rect() : new Rect(pair.Value.X, pair.Value.Y + headerHeight + stripHeight, pair.Value.Width, pair.Value.Height));
 			return arrangeBounds;
 		}
-		Size GetItemSize(Size size) {
-			int count = Math.Max(items.Count, 1);
-			return Orientation == Orientation.Horizontal ? new Size(size.Width / count, size.Height) : new Size(size.Width, size.Height / count);
+		Size MeasureTop(Size constraint) {
+			header.Measure(IsHeaderVisible ? constraint : new Size());
+			tabStrip.Measure(IsTabStripVisible ? constraint : new Size());
+			Size headerSize = IsHeaderVisible ? header.DesiredSize : new Size();
+			Size stripSize = IsTabStripVisible ? tabStrip.DesiredSize : new Size();
+			return new Size(Math.Max(headerSize.Width, stripSize.Width), headerSize.Height + stripSize.Height);
+		}
+		// The rectangle of each item: the selected one fills a tabbed group (the others get none); otherwise pixel and auto lengths are
+		// taken first and the rest is shared by the star weights.
+		IEnumerable<KeyValuePair<Control, Rect>> GetItemRects(Size size, bool measuring) {
+			if(IsTabbed) {
+				foreach(Control item in items)
+					yield return new KeyValuePair<Control, Rect>(item, item == SelectedItem ? new Rect(size) : Rect.Empty);
+				yield break;
+			}
+			bool horizontal = Orientation == Orientation.Horizontal;
+			double total = horizontal ? size.Width : size.Height;
+			double fixedLength = 0, stars = 0;
+			foreach(Control item in items) {
+				GridLength length = GetLength(item);
+				if(length.IsStar)
+					stars += length.Value;
+				else
+					fixedLength += length.IsAbsolute ? length.Value : GetDesiredLength(item, size, measuring);
+			}
+			double starLength = stars > 0 && !double.IsInfinity(total) ? Math.Max(0, total - fixedLength) / stars : 0;
+			double offset = 0;
+			foreach(Control item in items) {
+				GridLength length = GetLength(item);
+				double itemLength = length.IsStar ? (double.IsInfinity(total) ? total : length.Value * starLength) : length.IsAbsolute ? length.Value : GetDesiredLength(item, size, measuring);
+				yield return new KeyValuePair<Control, Rect>(item, horizontal ? new Rect(offset, 0, itemLength, size.Height) : new Rect(0, offset, size.Width, itemLength));
+				if(!double.IsInfinity(itemLength))
+					offset += itemLength;
+			}
+		}
+		GridLength GetLength(Control item) {
+			return (GridLength)item.GetValue(Orientation == Orientation.Horizontal ? ItemWidthProperty : ItemHeightProperty);
+		}
+		double GetDesiredLength(Control item, Size size, bool measuring) {
+			if(measuring)
+				item.Measure(size);
+			return Orientation == Orientation.Horizontal ? item.DesiredSize.Width : item.DesiredSize.Height;
+		}
+		void UpdateTabHeaders() {
+			tabHeaders.Children.Clear();
+			for(int i = 0; i < items.Count; i++) {
+				int index = i;
+				ToggleButton tabHeader = new ToggleButton { Content = GetCaption(items[i]), IsChecked = i == SelectedTabIndex, Padding = new Thickness(6, 2, 6, 2) };
+				tabHeader.Click += (s, e) => SetCurrentValue(SelectedTabIndexProperty, index);
+				tabHeaders.Children.Add(tabHeader);
+			}
+			InvalidateMeasure();
+		}
+		static object GetCaption(Control item) {
+			LayoutGroup group = item as LayoutGroup;
+			return group != null ? group.Caption : item.Name;
+		}
+		void ShowItemsSelectorMenu() {
+			ContextMenu menu = new ContextMenu { PlacementTarget = this };
+			for(int i = 0; i < items.Count; i++) {
+				int index = i;
+				MenuItem menuItem = new MenuItem { Header = GetCaption(items[i]), IsChecked = i == SelectedTabIndex };
+				menuItem.Click += (s, e) => SetCurrentValue(SelectedTabIndexProperty, index);
+				menu.Items.Add(menuItem);
+			}
+			menu.IsOpen = true;
 		}
 		public new LayoutGroup Parent { get; private set; }
 		public ObservableCollection<Control> Items { get { return items; } }
@@ -133,11 +233,38 @@ namespace DevExpress.Xpf.Docking {
 			get { return (TabbedGroupDisplayMode)GetValue(TabbedGroupDisplayModeProperty); }
 			set { SetValue(TabbedGroupDisplayModeProperty, value); }
 		}
-		public GroupBorderStyle GroupBorderStyle { get; set; }
+		public GroupBorderStyle GroupBorderStyle {
+			get { return (GroupBorderStyle)GetValue(GroupBorderStyleProperty); }
+			set { SetValue(GroupBorderStyleProperty, value); }
+		}
+		public object Caption {
+			get { return GetValue(CaptionProperty); }
+			set { SetValue(CaptionProperty, value); }
+		}
+		public DataTemplate CaptionTemplate {
+			get { return (DataTemplate)GetValue(CaptionTemplateProperty); }
+			set { SetValue(CaptionTemplateProperty, value); }
+		}
+		public bool ShowCaption {
+			get { return (bool)GetValue(ShowCaptionProperty); }
+			set { SetValue(ShowCaptionProperty, value); }
+		}
+		public bool HasScroll {
+			get { return (bool)GetValue(HasScrollProperty); }
+			set { SetValue(HasScrollProperty, value); }
+		}
+		public GridLength ItemWidth {
+			get { return (GridLength)GetValue(ItemWidthProperty); }
+			set { SetValue(ItemWidthProperty, value); }
+		}
+		public GridLength ItemHeight {
+			get { return (GridLength)GetValue(ItemHeightProperty); }
+			set { SetValue(ItemHeightProperty, value); }
+		}
 		public Orientation Orientation { get; set; }
 		public bool AllowExpand { get; set; }
 		public bool ArrangeAllCachedTabs { get; set; }
-		// The real control sets it when the user clicks a tab header.
+		// The user sets it with a click on a tab header or in the items menu.
 		public int SelectedTabIndex {
 			get { return (int)GetValue(SelectedTabIndexProperty); }
 			set { SetValue(SelectedTabIndexProperty, value); }
@@ -148,6 +275,7 @@ namespace DevExpress.Xpf.Docking {
 			LayoutGroup group = item as LayoutGroup;
 			if(group != null)
 				group.Parent = this;
+			UpdateTabHeaders();
 		}
 		protected virtual bool CanShowItemsInSelectorMenu() {
 			return false;
@@ -165,9 +293,19 @@ namespace DevExpress.Xpf.Docking {
 		}
 	}
 	public class LayoutControlItem : ContentControl {
+		public static readonly DependencyProperty ItemWidthProperty = LayoutGroup.ItemWidthProperty.AddOwner(typeof(LayoutControlItem));
+		public static readonly DependencyProperty ItemHeightProperty = LayoutGroup.ItemHeightProperty.AddOwner(typeof(LayoutControlItem));
 		public LayoutControlItem() {
 			AllowSizing = true;
 		}
 		public bool AllowSizing { get; set; }
+		public GridLength ItemWidth {
+			get { return (GridLength)GetValue(ItemWidthProperty); }
+			set { SetValue(ItemWidthProperty, value); }
+		}
+		public GridLength ItemHeight {
+			get { return (GridLength)GetValue(ItemHeightProperty); }
+			set { SetValue(ItemHeightProperty, value); }
+		}
 	}
 }

@@ -170,7 +170,6 @@ namespace DevExpress.DashboardWpf {
 			this.IsFullscreenDashboardViewModelValid = true;
 			this.UpdateAction = new DevExpress.Xpf.Core.Native.PostponedAction(() => !IsLoaded);
 			this.MaximizeItemAnimationDuration = new Duration(TimeSpan.FromMilliseconds(150));
-			this.SetCurrentValue(TemplateProperty, DashboardControlTemplate.Create());
 		}
 		void UpdateDashboard() {
 			IsUpdateRequired = false;

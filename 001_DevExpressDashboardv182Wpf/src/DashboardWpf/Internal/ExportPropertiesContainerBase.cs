@@ -6,6 +6,8 @@ namespace DevExpress.DashboardWpf.Internal {
 	using DevExpress.DashboardCommon;
 	using DevExpress.DashboardCommon.Localization;
 	using DevExpress.Mvvm;
+	using DevExpress.Mvvm.UI.Interactivity;
+	using DevExpress.Xpf.Core;
 
 	public class ExportViewModel : ViewModelBase {
 		public ExportViewModel(DashboardViewModelXpf dashboardViewModel) {
@@ -14,13 +16,30 @@ namespace DevExpress.DashboardWpf.Internal {
 		public DashboardViewModelXpf DashboardViewModel { get; private set; }
 		public BaseViewModelXpf ElementModel { get; private set; }
 		public object PropertiesContainer { get; private set; }
+		// The export buttons of the title and of the captions: the options dialog (the control's ExportTemplate), then the file to write.
 		public void ShowExport(BaseViewModelXpf elementModel, DashboardExportFormat format) {
 			ElementModel = elementModel;
-			PropertiesContainer = format == DashboardExportFormat.Image ? (object)new ImagePropertiesContainer(this) : new PdfPropertiesContainer(this);
+			PropertiesContainer = format == DashboardExportFormat.Image ? (object)new ImagePropertiesContainer(this) :
+				format == DashboardExportFormat.Excel ? (object)new ExcelPropertiesContainer(this) : new PdfPropertiesContainer(this);
 			RaisePropertiesChanged("ElementModel", "PropertiesContainer");
+			IExportPropertiesContainer container = (IExportPropertiesContainer)PropertiesContainer;
+			DashboardControl control = DashboardViewModel.DashboardControl;
+			DialogService dialogService = new DialogService { ViewTemplate = control.ExportTemplate, DialogStyle = control.ExportDialogStyle };
+			BehaviorCollection behaviors = Interaction.GetBehaviors(control);
+			behaviors.Add(dialogService);
+			MessageResult result = ((IDialogService)dialogService).ShowDialog(MessageButton.OKCancel, container.DialogCaption, this);
+			behaviors.Remove(dialogService);
+			Microsoft.Win32.SaveFileDialog fileDialog = new Microsoft.Win32.SaveFileDialog { Filter = container.SaveDialogFilters };
+			if(result == MessageResult.OK && fileDialog.ShowDialog(System.Windows.Window.GetWindow(control)) == true)
+				container.Export(fileDialog.FileName);
 		}
 	}
-	public abstract class ExportPropertiesContainerBase<TOptions> : ViewModelBase, ICustomTypeDescriptor where TOptions : IDashboardExportOptions {
+	interface IExportPropertiesContainer {
+		string DialogCaption { get; }
+		string SaveDialogFilters { get; }
+		void Export(string filePath);
+	}
+	public abstract class ExportPropertiesContainerBase<TOptions> : ViewModelBase, ICustomTypeDescriptor, IExportPropertiesContainer where TOptions : IDashboardExportOptions {
 		readonly ExportViewModel model;
 		protected ExportPropertiesContainerBase(ExportViewModel model) {
 			this.model = model;
@@ -99,6 +118,47 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		protected override object Create(ExportViewModel model) {
 			return new ImagePropertiesContainer(model);
+		}
+	}
+	public class ExcelPropertiesContainer : ExportPropertiesContainerBase<DashboardExcelExportOptions> {
+		public static IList<string> ExportToExcelOptions = new string[] { "Format", "CsvValueSeparator", "ExportFilters", "ExportParameters", "DashboardStatePosition" };
+		public ExcelPropertiesContainer(ExportViewModel model) : base(model) {
+		}
+		public virtual DashboardExportExcelFormat Format { get; set; }
+		public virtual string CsvValueSeparator { get; set; }
+		public virtual bool ExportFilters { get; set; }
+		public virtual bool ExportParameters { get; set; }
+		public virtual DashboardStateExcelExportPosition DashboardStatePosition { get; set; }
+		protected override string Caption { get { return string.Format("Excel - {0}", Title); } }
+		protected override DashboardExportFormat ExportFormat { get { return DashboardExportFormat.Excel; } }
+		protected override void Initialize() {
+			base.Initialize();
+			DashboardExcelExportOptions options = GetOptions();
+			Format = options.Format;
+			CsvValueSeparator = options.CsvValueSeparator;
+			ExportFilters = options.ExportFilters;
+			ExportParameters = options.ExportParameters;
+			DashboardStatePosition = options.DashboardStatePosition;
+		}
+		protected override void Assign() {
+			DashboardExcelExportOptions options = GetOptions();
+			options.Format = Format;
+			options.CsvValueSeparator = CsvValueSeparator;
+			options.ExportFilters = ExportFilters;
+			options.ExportParameters = ExportParameters;
+			options.DashboardStatePosition = DashboardStatePosition;
+		}
+		protected override DashboardExcelExportOptions GetOptions() {
+			return DashboardViewModel.DashboardControl.ExcelExportOptions;
+		}
+		protected override string GetSaveDialogFilters() {
+			return FileFiltersBase.GetFileFilters(DashboardExportFormat.Excel, null, null, GetOptions());
+		}
+		protected override IList<string> GetProperties() {
+			return ElementModel.GetExcelProperties() ?? ExportToExcelOptions;
+		}
+		protected override object Create(ExportViewModel model) {
+			return new ExcelPropertiesContainer(model);
 		}
 	}
 	public class ExportSizeModeFilterConverter : EnumConverter {

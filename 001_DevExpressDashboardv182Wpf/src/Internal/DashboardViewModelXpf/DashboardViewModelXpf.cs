@@ -433,6 +433,9 @@ namespace DevExpress.DashboardWpf.Internal {
 		internal void PerformItemExport(Stream stream, string itemName, string title, DashboardExportFormat format, IDashboardExportOptions options) {
 			dataService.PerformExport(stream, itemName, title, format, DashboardExportMode.SingleItem, GetDashboardState(), GetViewerState(), options);
 		}
+		public void ShowExport(DashboardExportFormat format) {
+			ExportViewModel.ShowExport(this, format);
+		}
 		public virtual void ShowPreview() {
 			ShowPreview(null, ExportTitle, new DashboardPrintPreviewPropertiesViewModel(), null);
 		}

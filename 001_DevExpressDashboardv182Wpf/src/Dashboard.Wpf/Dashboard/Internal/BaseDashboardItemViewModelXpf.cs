@@ -121,6 +121,8 @@ namespace DevExpress.DashboardWpf.Internal {
 		public virtual bool IsDrillUpButtonVisible { get { return InteractivityController != null && InteractivityController.IsDrillUpButtonVisible; } }
 		public bool IsClearMasterFilterButtonVisible { get { return InteractivityController != null && InteractivityController.IsClearMasterFilterButtonVisible; } }
 		public bool IsMultiSelectButtonVisible { get { return InteractivityController != null && InteractivityController.IsMultiSelectButtonVisible; } }
+		public bool IsSelectElementButtonVisible { get { return InteractivityController != null && InteractivityController.IsSelectElementButtonVisible; } }
+		public IList<string> ElementNames { get { return DataDashboardItem != null && DataDashboardItem.ElementContainer != null ? DataDashboardItem.ElementContainer.ElementNames : null; } }
 		public virtual bool IsMaximizeButtonVisible { get { return AllowMaximizeDashboardItems && CanMaximizeItem(); } }
 		public virtual bool IsMinimizeButtonVisible { get { return AllowMaximizeDashboardItems && CanMinimizeItem(); } }
 		public virtual bool IsExportToExcelButtonVisible { get { return AllowPrintDashboardItems && CanExportToExcel(); } }
@@ -259,6 +261,21 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		protected virtual void OnClearMasterFilter() {
 			OnItemSelectionChanged(GetCurrentMasterFilterValues());
+		}
+		public void MultiSelect() {
+			OnMultiSelect();
+		}
+		public void SelectElement(string elementName) {
+			InteractivityController.SelectElement(elementName);
+		}
+		public void MaximizeItem() {
+			DashboardViewModel.DashboardControl.SetFullscreenItem(DashboardItemName);
+		}
+		public void MinimizeItem() {
+			DashboardViewModel.DashboardControl.SetFullscreenItem(null);
+		}
+		public void ShowExport(DashboardExportFormat format) {
+			DashboardViewModel.ExportViewModel.ShowExport(this, format);
 		}
 		protected virtual void OnMultiSelect() {
 			InteractivityController.MultiSelect();
