@@ -55,6 +55,11 @@ namespace DevExpress.DashboardCommon.ViewModel {
 	public class ComboBoxDashboardItemViewModel : FilterElementDashboardItemViewModel {
 		public ComboBoxDashboardItemType ComboBoxType { get; set; }
 	}
+	public class TreeViewDashboardItemViewModel : FilterElementDashboardItemViewModel {
+	}
+	public class TextBoxDashboardItemViewModel : DashboardItemViewModel {
+		public string Text { get; set; }
+	}
 	public class DashboardTitleViewModel {
 		public DashboardTitleViewModel(DashboardTitle title) {
 			Text = title.Text;

@@ -10,6 +10,11 @@ namespace DevExpress.DashboardCommon {
 	public class FilterElementDashboardItem : DataDashboardItem {
 		public bool ShowAllValue { get; set; } = true;
 	}
+	public class TreeViewDashboardItem : FilterElementDashboardItem {
+	}
+	public class TextBoxDashboardItem : DashboardItem {
+		public string Text { get; set; }
+	}
 	public static class FileFiltersBase {
 		public static string GetFileFilters(DashboardExportFormat format, DashboardImageExportOptions imageOptions, DashboardPdfExportOptions pdfOptions, DashboardExcelExportOptions excelOptions) {
 			switch(format) {

@@ -31,7 +31,9 @@ namespace DevExpress.DashboardCommon.Service {
 				item is PieDashboardItem ? new PieDashboardItemViewModel() :
 				item is RangeFilterDashboardItem ? new RangeFilterDashboardItemViewModel() :
 				item is TreemapDashboardItem ? new TreemapDashboardItemViewModel() :
-				item is PivotDashboardItem ? new PivotDashboardItemViewModel() : new DashboardItemViewModel();
+				item is PivotDashboardItem ? new PivotDashboardItemViewModel() :
+				item is TreeViewDashboardItem ? new TreeViewDashboardItemViewModel() :
+				item is TextBoxDashboardItem ? new TextBoxDashboardItemViewModel { Text = ((TextBoxDashboardItem)item).Text } : new DashboardItemViewModel();
 			viewModel.Caption = item.Name ?? item.ComponentName;
 			viewModel.ShowCaption = true;
 			return viewModel;

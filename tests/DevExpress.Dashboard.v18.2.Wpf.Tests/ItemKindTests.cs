@@ -76,6 +76,33 @@ namespace DevExpress.DashboardWpf.Tests {
 			Assert.Empty(controller.ItemState.MasterFilterValues);
 			Assert.Same(all, controller.GetSelection(false, items.ToArray()));
 		}
+		// TreeViewDashboardItemViewModelXpf: the base CreateDataSource makes one FilterElementData a node of every level;
+		// picking a city sets the master filter to its path and SetSelection finds that node again.
+		[Fact]
+		public void TreeViewPickSetsMasterFilterToTheNodePath() {
+			DimensionDescriptor country = new DimensionDescriptor("Country", "Country"), city = new DimensionDescriptor("City", "City");
+			AxisPoint root = new AxisPoint("Default", null, null, null, null, null);
+			AxisPoint de = new AxisPoint("Default", country, "de", "de", "Germany", root);
+			new AxisPoint("Default", city, "berlin", "berlin", "Berlin", de);
+			new AxisPoint("Default", city, "munich", "munich", "Munich", de);
+			new AxisPoint("Default", city, "paris", "paris", "Paris", new AxisPoint("Default", country, "fr", "fr", "France", root));
+			MultiDimensionalData data = new MultiDimensionalData(new[] { new DataAxis("Default", new[] { country, city }, root) }, new MeasureDescriptor[0]);
+			TreeViewDashboardItem item = new TreeViewDashboardItem { ComponentName = "treeView1", MasterFilterMode = DashboardItemMasterFilterMode.Single };
+			item.AxisNames.Add("Default");
+			item.SelectionDimensionList.Add(new Dimension("Country", "Country"));
+			item.SelectionDimensionList.Add(new Dimension("City", "City"));
+			Client client = new Client { Data = data };
+			FilterElementInteractivityController controller = new FilterElementInteractivityController(client, item);
+			controller.OnDataLoaded(data);
+			FilterElementData[] items = root.GetAxisPoints().Select(p => new FilterElementData(p)).ToArray();
+			Assert.Equal(new[] { "Germany", "Berlin", "Munich", "France", "Paris" }, items.Select(i => i.Text));
+
+			controller.ProcessMouseClick(items[2].GetSelection().ToList());
+
+			Assert.Equal(new object[] { "de", "munich" }, Assert.Single(controller.ItemState.MasterFilterValues));
+			Assert.True(client.Performed > 0);
+			Assert.Same(items[2], controller.GetSelection(false, items));
+		}
 		// ChartItemViewModelXpf.CreateDataController, PieItemViewModelXpf.GetDataSource and the range filter choose their
 		// data controller through the factory, by the kind and shape of the engine view model.
 		[Theory]

@@ -159,6 +159,10 @@ namespace DevExpress.DashboardWpf.Internal {
 				return ViewModelSource.Create(() => new ComboBoxDashboardItemViewModelXpf(this, name));
 			if(itemViewModel is ListBoxDashboardItemViewModel)
 				return ViewModelSource.Create(() => new ListBoxDashboardItemViewModelXpf(this, name));
+			if(itemViewModel is TreeViewDashboardItemViewModel)
+				return ViewModelSource.Create(() => new TreeViewDashboardItemViewModelXpf(this, name));
+			if(itemViewModel is TextBoxDashboardItemViewModel)
+				return ViewModelSource.Create(() => new TextBoxItemViewModelXpf(this, name));
 			if(itemViewModel is TreemapDashboardItemViewModel)
 				return ViewModelSource.Create(() => new TreemapItemViewModelXpf(this, name));
 			if(itemViewModel is PivotDashboardItemViewModel)
