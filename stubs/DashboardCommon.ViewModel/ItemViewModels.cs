@@ -91,5 +91,7 @@ namespace DevExpress.DashboardCommon.ViewModel {
 		public IEnumerable<ParameterValueViewModel> Values { get; set; }
 	}
 	public class ParameterValueViewModel {
+		public object Value { get; set; }
+		public string DisplayText { get; set; }
 	}
 }
