@@ -21,6 +21,7 @@ namespace DevExpress.DashboardWpf.Tests {
 		}
 		public DashboardPdfExportOptions Pdf = new DashboardPdfExportOptions();
 		public DashboardImageExportOptions Image = new DashboardImageExportOptions();
+		public DashboardExcelExportOptions Excel = new DashboardExcelExportOptions();
 		public override string ExportTitle { get { return "Sales"; } }
 		public override IList<string> GetPdfProperties() { return pdfProperties; }
 	}
@@ -33,6 +34,12 @@ namespace DevExpress.DashboardWpf.Tests {
 		public ImageContainer(ExportViewModel model) : base(model) { }
 		protected override DashboardImageExportOptions GetOptions() { return ((ExportElement)ElementModel).Image; }
 		protected override object Create(ExportViewModel model) { return new ImageContainer(model); }
+	}
+
+	class ExcelContainer : ExcelPropertiesContainer {
+		public ExcelContainer(ExportViewModel model) : base(model) { }
+		protected override DashboardExcelExportOptions GetOptions() { return ((ExportElement)ElementModel).Excel; }
+		protected override object Create(ExportViewModel model) { return new ExcelContainer(model); }
 	}
 
 	public class ExportTests {
@@ -160,6 +167,22 @@ namespace DevExpress.DashboardWpf.Tests {
 			Assert.Equal(DefaultBoolean.False, element.Image.ShowTitle);
 			Assert.True(element.Image.ExportFilters);
 			Assert.Equal(DashboardExportImageFormat.Gif, ((ImageContainer)dialog.Reset()).ImageFormat);
+		}
+
+		[Fact]
+		public void ExcelDialogReadsTheOptionsAndWritesTheUserChoicesBack() {
+			ExportElement element = new ExportElement(null);
+			element.Excel.Format = DashboardExportExcelFormat.Csv;
+			element.Excel.CsvValueSeparator = ";";
+			ExcelContainer dialog = new ExcelContainer(Dialog(element));
+			Assert.Equal(DashboardExportExcelFormat.Csv, dialog.Format);
+			Assert.Equal(";", dialog.CsvValueSeparator);
+			Assert.Equal(ExcelPropertiesContainer.ExportToExcelOptions, Offered(dialog));
+			dialog.Format = DashboardExportExcelFormat.Xls;
+			dialog.ExportFilters = true;
+			dialog.Export("unused.xls");
+			Assert.Equal(DashboardExportExcelFormat.Xls, element.Excel.Format);
+			Assert.True(element.Excel.ExportFilters);
 		}
 
 		static T Preview<T>(DashboardPrintPreviewOptions options, DashboardItemType? itemType) where T : TitlePrintPreviewPropertiesViewModel, new() {
