@@ -14,6 +14,7 @@ namespace DevExpress.DashboardCommon.ViewModel {
 		readonly List<GridColumnTotalViewModel> totals = new List<GridColumnTotalViewModel>();
 		public string DataId { get; set; }
 		public string DataAttributeId { get; set; }
+		public string Caption { get; set; }
 		public GridColumnType ColumnType { get; set; }
 		public GridColumnDisplayMode DisplayMode { get; set; }
 		public GridDeltaDisplayMode DeltaDisplayMode { get; set; }
@@ -25,8 +26,11 @@ namespace DevExpress.DashboardCommon.ViewModel {
 		public GridColumnFixedWidthType WidthType { get; set; }
 		public int ActualIndex { get; set; }
 		public double FixedWidth { get; set; }
+		public double Weight { get; set; }
 	}
 	public class GridColumnTotalViewModel {
+		// The id of the total's value in the item's data.
+		public string DataId { get; set; }
 	}
 	public class PivotColumnViewModel {
 		public string DataId { get; set; }

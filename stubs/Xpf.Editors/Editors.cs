@@ -38,6 +38,15 @@ namespace DevExpress.Xpf.Editors {
 namespace DevExpress.Xpf.Editors.Settings {
 	public abstract class BaseEditSettings : DependencyObject {
 	}
+	public class SparklineEditSettings : BaseEditSettings {
+		public static readonly DependencyProperty StyleSettingsProperty = DependencyProperty.Register("StyleSettings", typeof(SparklineStyleSettings), typeof(SparklineEditSettings));
+		public SparklineStyleSettings StyleSettings {
+			get { return (SparklineStyleSettings)GetValue(StyleSettingsProperty); }
+			set { SetValue(StyleSettingsProperty, value); }
+		}
+	}
+	public class HyperlinkEditSettings : BaseEditSettings {
+	}
 	public enum EditSettingsHorizontalAlignment {
 		Left,
 		Right

@@ -408,7 +408,7 @@ namespace DevExpress.DashboardWpf.Internal {
             ConditionalModel = result.ConditionalModel;
             Data = new GridDataTypedList(result);
             RaisePropertyChanged(() => Columns);
-            RaisePropertiesChanged("NavigationStyle");
+            RaisePropertiesChanged("NavigationStyle", "HasTotals", "Totals");
         }
         
         void InitializeDataSource(DashboardItemDataInfo data) {

@@ -1,0 +1,14 @@
+// Stand-in for DevExpress.Xpf.Core (DevExpress.Xpf.Core.v18.2.dll), DXEditors: the sparkline editor that a grid cell template holds.
+// It keeps its style settings; drawing the sparkline is the real editor's work.
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DevExpress.Xpf.Editors {
+	public class SparklineEdit : Control {
+		public static readonly DependencyProperty StyleSettingsProperty = DependencyProperty.Register("StyleSettings", typeof(SparklineStyleSettings), typeof(SparklineEdit));
+		public SparklineStyleSettings StyleSettings {
+			get { return (SparklineStyleSettings)GetValue(StyleSettingsProperty); }
+			set { SetValue(StyleSettingsProperty, value); }
+		}
+	}
+}
