@@ -7,7 +7,9 @@ namespace DevExpress.Xpf.PivotGrid {
 	public enum FieldArea {
 		RowArea, ColumnArea, FilterArea, DataArea
 	}
+	// What the pivot grid's hit test finds under the mouse: a data cell (with the data field of its value) or a field value.
 	public class CellInfo {
+		public PivotGridField DataField { get; set; }
 	}
 	public class FieldValueInfo {
 	}

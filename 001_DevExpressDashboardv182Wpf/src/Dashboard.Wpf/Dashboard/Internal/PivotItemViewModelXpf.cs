@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using DevExpress.DashboardCommon.Native.DashboardRestfulService;
 using DevExpress.DashboardCommon.ViewModel;
+using DevExpress.Mvvm.UI;
 using DevExpress.Xpf.Dashboard.Themes;
 using DevExpress.Xpf.PivotGrid;
 
@@ -63,6 +65,28 @@ namespace DevExpress.DashboardWpf.Internal {
 			ConditionalModel = result.ConditionalModel;
 			Data = result.Data;
 			RaisePropertiesChanged("ConditionalModel", "Data", "Fields", "FormatConditions");
+		}
+		// The pivot grid's mouse events (PivotMouseEventArgsConverter): the dashboard's item mouse events, with the measure of the cell under the mouse.
+		public void OnMouseUp(ItemEventArgsBase<EventArgs> args) {
+			RaiseMouseUp(() => GetDataPointInfo(args));
+		}
+		public void OnMouseDown(ItemEventArgsBase<EventArgs> args) {
+			RaiseMouseDown(() => GetDataPointInfo(args));
+		}
+		public void OnMouseMove(ItemEventArgsBase<EventArgs> args) {
+			RaiseMouseMove(() => GetDataPointInfo(args));
+		}
+		public void OnMouseDoubleClick(ItemEventArgsBase<EventArgs> args) {
+			RaiseMouseDoubleClick(() => GetDataPointInfo(args));
+		}
+		DataPointInfo GetDataPointInfo(ItemEventArgsBase<EventArgs> args) {
+			PivotDataPointInfo point = ((IEventArgsConverter)new PivotDataPointInfoConverter()).Convert(args.Sender, args.OriginalEvent) as PivotDataPointInfo;
+			if(point == null)
+				return null;
+			DataPointInfo info = new DataPointInfo();
+			if(point.CellInfo != null && point.CellInfo.DataField != null)
+				info.Measures.Add(point.CellInfo.DataField.FieldName);
+			return info;
 		}
 		PivotFieldViewModelXpf CreateField(PivotColumnViewModel column, FieldArea area, bool isVisible) {
 			return new PivotFieldViewModelXpf { Name = column.DataId, ComponentName = "field" + column.DataId, Model = column, Area = area, IsVisible = isVisible };
