@@ -21,6 +21,16 @@ namespace DevExpress.Xpf.TreeMap {
 	public class TreeMapItemGroupInfo {
 	}
 	public class TreeMapControl : Control {
+		public static readonly DependencyProperty DataAdapterProperty = DependencyProperty.Register("DataAdapter", typeof(TreeMapDataAdapterBase), typeof(TreeMapControl));
+		public static readonly DependencyProperty ColorizerProperty = DependencyProperty.Register("Colorizer", typeof(TreeMapColorizerBase), typeof(TreeMapControl));
+		public TreeMapDataAdapterBase DataAdapter {
+			get { return (TreeMapDataAdapterBase)GetValue(DataAdapterProperty); }
+			set { SetValue(DataAdapterProperty, value); }
+		}
+		public TreeMapColorizerBase Colorizer {
+			get { return (TreeMapColorizerBase)GetValue(ColorizerProperty); }
+			set { SetValue(ColorizerProperty, value); }
+		}
 		// The real control hit-tests its rendered items; the stand-in renders none.
 		public TreeMapHitInfo CalcHitInfo(Point point) {
 			return new TreeMapHitInfo();
