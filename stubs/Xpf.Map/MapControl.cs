@@ -34,10 +34,29 @@ namespace DevExpress.Xpf.Map {
 	public class MapControl : Control {
 		public static readonly DependencyProperty CenterPointProperty = DependencyProperty.Register("CenterPoint", typeof(CoordPoint), typeof(MapControl));
 		public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register("SelectionMode", typeof(ElementSelectionMode), typeof(MapControl), new PropertyMetadata(ElementSelectionMode.Single));
+		public static readonly DependencyProperty ZoomLevelProperty = DependencyProperty.Register("ZoomLevel", typeof(double), typeof(MapControl), new PropertyMetadata(1.0));
+		public static readonly DependencyProperty EnableScrollingProperty = DependencyProperty.Register("EnableScrolling", typeof(bool), typeof(MapControl), new PropertyMetadata(true));
+		public static readonly DependencyProperty EnableZoomingProperty = DependencyProperty.Register("EnableZooming", typeof(bool), typeof(MapControl), new PropertyMetadata(true));
+		readonly ObservableCollection<LayerBase> layers = new ObservableCollection<LayerBase>();
+		readonly ObservableCollection<MapLegendBase> legends = new ObservableCollection<MapLegendBase>();
 		public CoordPoint CenterPoint {
 			get { return (CoordPoint)GetValue(CenterPointProperty); }
 			set { SetValue(CenterPointProperty, value); }
 		}
+		public double ZoomLevel {
+			get { return (double)GetValue(ZoomLevelProperty); }
+			set { SetValue(ZoomLevelProperty, value); }
+		}
+		public bool EnableScrolling {
+			get { return (bool)GetValue(EnableScrollingProperty); }
+			set { SetValue(EnableScrollingProperty, value); }
+		}
+		public bool EnableZooming {
+			get { return (bool)GetValue(EnableZoomingProperty); }
+			set { SetValue(EnableZoomingProperty, value); }
+		}
+		public ObservableCollection<LayerBase> Layers { get { return layers; } }
+		public ObservableCollection<MapLegendBase> Legends { get { return legends; } }
 		public ElementSelectionMode SelectionMode {
 			get { return (ElementSelectionMode)GetValue(SelectionModeProperty); }
 			set { SetValue(SelectionModeProperty, value); }
@@ -67,6 +86,8 @@ namespace DevExpress.Xpf.Map {
 		public bool InCustomElement { get { return hitObjects.OfType<MapCustomElement>().Any(); } }
 	}
 	public class LayerBase : Control {
+		// Raised by the real control as the map is scrolled or zoomed.
+		public event EventHandler<ViewportChangedEventArgs> ViewportChanged;
 	}
 	public class MapItemAttribute {
 		public string Name { get; set; }
@@ -137,7 +158,23 @@ namespace DevExpress.Xpf.Map {
 		public GeoPoint TopLeft { get; private set; }
 		public GeoPoint BottomRight { get; private set; }
 	}
+	// A legend shows the colorizer or the sizes of its layer; its items show through ItemTemplate.
 	public class MapLegendBase : Control {
+		public static readonly DependencyProperty LayerProperty = DependencyProperty.Register("Layer", typeof(LayerBase), typeof(MapLegendBase));
+		public static readonly DependencyProperty AlignmentProperty = DependencyProperty.Register("Alignment", typeof(LegendAlignment), typeof(MapLegendBase));
+		public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register("ItemTemplate", typeof(DataTemplate), typeof(MapLegendBase));
+		public LayerBase Layer {
+			get { return (LayerBase)GetValue(LayerProperty); }
+			set { SetValue(LayerProperty, value); }
+		}
+		public LegendAlignment Alignment {
+			get { return (LegendAlignment)GetValue(AlignmentProperty); }
+			set { SetValue(AlignmentProperty, value); }
+		}
+		public DataTemplate ItemTemplate {
+			get { return (DataTemplate)GetValue(ItemTemplateProperty); }
+			set { SetValue(ItemTemplateProperty, value); }
+		}
 	}
 	public class MapLegendItemBase {
 		public MapLegendBase Legend { get; set; }
