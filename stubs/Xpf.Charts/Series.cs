@@ -8,10 +8,49 @@ using DevExpress.Xpf.Charts.Native;
 
 namespace DevExpress.Xpf.Charts {
 	public class Series : ChartElement {
+		public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register("DataSource", typeof(object), typeof(Series));
+		public static readonly DependencyProperty ArgumentDataMemberProperty = DependencyProperty.Register("ArgumentDataMember", typeof(string), typeof(Series));
+		public static readonly DependencyProperty ValueDataMemberProperty = DependencyProperty.Register("ValueDataMember", typeof(string), typeof(Series));
+		public static readonly DependencyProperty ColorDataMemberProperty = DependencyProperty.Register("ColorDataMember", typeof(string), typeof(Series));
+		public static readonly DependencyProperty DisplayNameProperty = DependencyProperty.Register("DisplayName", typeof(string), typeof(Series));
+		public static readonly DependencyProperty ShowInLegendProperty = DependencyProperty.Register("ShowInLegend", typeof(bool), typeof(Series));
+		public static readonly DependencyProperty LabelsVisibilityProperty = DependencyProperty.Register("LabelsVisibility", typeof(bool), typeof(Series));
+		public static readonly DependencyProperty BrushProperty = DependencyProperty.Register("Brush", typeof(Brush), typeof(Series));
 		readonly SeriesPointCollection points = new SeriesPointCollection();
 		SeriesLabel label;
-		public object DataSource { get; set; }
-		public string ValueDataMember { get; set; }
+		// The real series makes its points from DataSource (each point's Tag the data row); this one makes none.
+		public object DataSource {
+			get { return GetValue(DataSourceProperty); }
+			set { SetValue(DataSourceProperty, value); }
+		}
+		public string ArgumentDataMember {
+			get { return (string)GetValue(ArgumentDataMemberProperty); }
+			set { SetValue(ArgumentDataMemberProperty, value); }
+		}
+		public string ValueDataMember {
+			get { return (string)GetValue(ValueDataMemberProperty); }
+			set { SetValue(ValueDataMemberProperty, value); }
+		}
+		public string ColorDataMember {
+			get { return (string)GetValue(ColorDataMemberProperty); }
+			set { SetValue(ColorDataMemberProperty, value); }
+		}
+		public string DisplayName {
+			get { return (string)GetValue(DisplayNameProperty); }
+			set { SetValue(DisplayNameProperty, value); }
+		}
+		public bool ShowInLegend {
+			get { return (bool)GetValue(ShowInLegendProperty); }
+			set { SetValue(ShowInLegendProperty, value); }
+		}
+		public bool LabelsVisibility {
+			get { return (bool)GetValue(LabelsVisibilityProperty); }
+			set { SetValue(LabelsVisibilityProperty, value); }
+		}
+		public Brush Brush {
+			get { return (Brush)GetValue(BrushProperty); }
+			set { SetValue(BrushProperty, value); }
+		}
 		public SeriesPointCollection Points { get { return points; } }
 		public SeriesLabel Label {
 			get { return label; }
