@@ -2,7 +2,8 @@
 // The subclass overrides each public virtual auto-implemented property with a setter: a new value is stored, OnXxxChanging()/OnXxxChanging(newValue)
 // and OnXxxChanged()/OnXxxChanged(oldValue) are called where the view model declares them, and PropertyChanged is raised for the property and for
 // the properties that name it in [DependsOnProperties] (or System.Windows.Markup's [DependsOn]). Each public void method Xxx() or Xxx(T) gets a command
-// property XxxCommand, with CanXxx as its CanExecute where declared. One subclass a view model type, cached.
+// property XxxCommand, with CanXxx as its CanExecute where declared, and a virtual get-only ...Service property of an interface type returns
+// the service of that type registered for it. One subclass a view model type, cached.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -87,6 +88,8 @@ namespace DevExpress.Mvvm.POCO {
 			HashSet<string> names = new HashSet<string>(type.GetMembers(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Select(m => m.Name));
 			foreach(PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(IsBindable).GroupBy(p => p.Name).Select(g => g.First()))
 				OverrideSetter(builder, property, raisePropertyChanged, dependents[property.Name]);
+			foreach(PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(IsServiceProperty))
+				OverrideServiceGetter(builder, property);
 			foreach(MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(IsCommandMethod)) {
 				if(!names.Add(method.Name + "Command"))
 					continue;
@@ -106,6 +109,24 @@ namespace DevExpress.Mvvm.POCO {
 			MethodInfo setter = property.GetSetMethod(true);
 			return getter != null && setter != null && setter.IsVirtual && !setter.IsFinal && (setter.IsPublic || setter.IsFamily || setter.IsFamilyOrAssembly)
 				&& property.GetIndexParameters().Length == 0 && getter.IsDefined(typeof(CompilerGeneratedAttribute), false);
+		}
+		// A virtual get-only property of an interface type named ...Service returns the service of that type that the view registered.
+		static bool IsServiceProperty(PropertyInfo property) {
+			MethodInfo getter = property.GetGetMethod(true);
+			return property.PropertyType.IsInterface && property.Name.EndsWith("Service") && property.GetSetMethod(true) == null && getter != null
+				&& getter.IsVirtual && !getter.IsFinal && (getter.IsPublic || getter.IsFamily || getter.IsFamilyOrAssembly);
+		}
+		static void OverrideServiceGetter(TypeBuilder builder, PropertyInfo property) {
+			MethodInfo getter = property.GetGetMethod(true);
+			MethodBuilder method = builder.DefineMethod(getter.Name, (getter.IsPublic ? MethodAttributes.Public : MethodAttributes.Family) | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName, property.PropertyType, Type.EmptyTypes);
+			ILGenerator il = method.GetILGenerator();
+			il.Emit(OpCodes.Ldarg_0);
+			il.Emit(OpCodes.Call, typeof(ViewModelSource).GetMethod("GetServiceOf").MakeGenericMethod(property.PropertyType));
+			il.Emit(OpCodes.Ret);
+		}
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static T GetServiceOf<T>(object viewModel) where T : class {
+			return viewModel.GetService<T>();
 		}
 		static bool IsCommandMethod(MethodInfo method) {
 			return !method.IsSpecialName && !method.IsGenericMethodDefinition && method.ReturnType == typeof(void) && method.GetParameters().Length <= 1
