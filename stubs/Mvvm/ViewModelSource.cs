@@ -69,7 +69,7 @@ namespace DevExpress.Mvvm.POCO {
 			if(module == null)
 				module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("DevExpress.Mvvm.POCO.Types"), AssemblyBuilderAccess.Run).DefineDynamicModule("DevExpress.Mvvm.POCO.Types");
 			TypeBuilder builder = module.DefineType(type.Namespace + "." + type.Name + "_" + pocoTypes.Count, TypeAttributes.Public, type);
-			foreach(ConstructorInfo constructor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(c => c.IsPublic || c.IsFamily || c.IsFamilyOrAssembly)) {
+			foreach(ConstructorInfo constructor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(IsVisibleToSubclass)) {
 				Type[] parameters = constructor.GetParameters().Select(p => p.ParameterType).ToArray();
 				ILGenerator il = builder.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, parameters).GetILGenerator();
 				for(short i = 0; i <= parameters.Length; i++)
@@ -107,19 +107,24 @@ namespace DevExpress.Mvvm.POCO {
 		static bool IsBindable(PropertyInfo property) {
 			MethodInfo getter = property.GetGetMethod();
 			MethodInfo setter = property.GetSetMethod(true);
-			return getter != null && setter != null && setter.IsVirtual && !setter.IsFinal && (setter.IsPublic || setter.IsFamily || setter.IsFamilyOrAssembly)
+			return getter != null && setter != null && setter.IsVirtual && !setter.IsFinal && IsVisibleToSubclass(setter)
 				&& property.GetIndexParameters().Length == 0 && getter.IsDefined(typeof(CompilerGeneratedAttribute), false);
 		}
 		// A virtual get-only property of an interface type named ...Service returns the service of that type that the view registered.
 		static bool IsServiceProperty(PropertyInfo property) {
 			MethodInfo getter = property.GetGetMethod(true);
 			return property.PropertyType.IsInterface && property.Name.EndsWith("Service") && property.GetSetMethod(true) == null && getter != null
-				&& getter.IsVirtual && !getter.IsFinal && (getter.IsPublic || getter.IsFamily || getter.IsFamilyOrAssembly);
+				&& getter.IsVirtual && !getter.IsFinal && IsVisibleToSubclass(getter);
+		}
+		static bool IsVisibleToSubclass(MethodBase method) {
+			return method.IsPublic || method.IsFamily || method.IsFamilyOrAssembly;
+		}
+		static MethodBuilder DefineOverride(TypeBuilder builder, MethodInfo method) {
+			return builder.DefineMethod(method.Name, (method.IsPublic ? MethodAttributes.Public : MethodAttributes.Family) | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName,
+				method.ReturnType, method.GetParameters().Select(p => p.ParameterType).ToArray());
 		}
 		static void OverrideServiceGetter(TypeBuilder builder, PropertyInfo property) {
-			MethodInfo getter = property.GetGetMethod(true);
-			MethodBuilder method = builder.DefineMethod(getter.Name, (getter.IsPublic ? MethodAttributes.Public : MethodAttributes.Family) | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName, property.PropertyType, Type.EmptyTypes);
-			ILGenerator il = method.GetILGenerator();
+			ILGenerator il = DefineOverride(builder, property.GetGetMethod(true)).GetILGenerator();
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Call, typeof(ViewModelSource).GetMethod("GetServiceOf").MakeGenericMethod(property.PropertyType));
 			il.Emit(OpCodes.Ret);
@@ -174,8 +179,7 @@ namespace DevExpress.Mvvm.POCO {
 		static void OverrideSetter(TypeBuilder builder, PropertyInfo property, MethodInfo raisePropertyChanged, IEnumerable<string> dependents) {
 			MethodInfo setter = property.GetSetMethod(true);
 			Type type = property.PropertyType;
-			MethodBuilder method = builder.DefineMethod(setter.Name, (setter.IsPublic ? MethodAttributes.Public : MethodAttributes.Family) | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName, null, new[] { type });
-			ILGenerator il = method.GetILGenerator();
+			ILGenerator il = DefineOverride(builder, setter).GetILGenerator();
 			LocalBuilder oldValue = il.DeclareLocal(type);
 			Label end = il.DefineLabel();
 			il.Emit(OpCodes.Ldarg_0);
