@@ -147,8 +147,8 @@ namespace DevExpress.Xpf.Docking {
 			return new Size(Math.Max(size.Width, top.Width), size.Height + top.Height);
 		}
 		protected override Size ArrangeOverride(Size arrangeBounds) {
-			double headerHeight = IsHeaderVisible ? header.DesiredSize.Height : 0;
-			double stripHeight = IsTabStripVisible ? tabStrip.DesiredSize.Height : 0;
+			double headerHeight = header.DesiredSize.Height;
+			double stripHeight = tabStrip.DesiredSize.Height;
 			header.Arrange(new Rect(0, 0, arrangeBounds.Width, headerHeight));
 			tabStrip.Arrange(new Rect(0, headerHeight, arrangeBounds.Width, stripHeight));
 			Size rest = new Size(arrangeBounds.Width, Math.Max(0, arrangeBounds.Height - headerHeight - stripHeight));
@@ -159,12 +159,10 @@ namespace DevExpress.Xpf.Docking {
 		Size MeasureTop(Size constraint) {
 			header.Measure(IsHeaderVisible ? constraint : new Size());
 			tabStrip.Measure(IsTabStripVisible ? constraint : new Size());
-			Size headerSize = IsHeaderVisible ? header.DesiredSize : new Size();
-			Size stripSize = IsTabStripVisible ? tabStrip.DesiredSize : new Size();
-			return new Size(Math.Max(headerSize.Width, stripSize.Width), headerSize.Height + stripSize.Height);
+			return new Size(Math.Max(header.DesiredSize.Width, tabStrip.DesiredSize.Width), header.DesiredSize.Height + tabStrip.DesiredSize.Height);
 		}
 		// The rectangle of each item: the selected one fills a tabbed group (the others get none); otherwise pixel and auto lengths are
-		// taken first and the rest is shared by the star weights.
+		// taken first (an auto item is measured once, in the first pass) and the rest is shared by the star weights.
 		IEnumerable<KeyValuePair<Control, Rect>> GetItemRects(Size size, bool measuring) {
 			if(IsTabbed) {
 				foreach(Control item in items)
@@ -185,7 +183,7 @@ namespace DevExpress.Xpf.Docking {
 			double offset = 0;
 			foreach(Control item in items) {
 				GridLength length = GetLength(item);
-				double itemLength = length.IsStar ? (double.IsInfinity(total) ? total : length.Value * starLength) : length.IsAbsolute ? length.Value : GetDesiredLength(item, size, measuring);
+				double itemLength = length.IsStar ? (double.IsInfinity(total) ? total : length.Value * starLength) : length.IsAbsolute ? length.Value : GetDesiredLength(item, size, false);
 				yield return new KeyValuePair<Control, Rect>(item, horizontal ? new Rect(offset, 0, itemLength, size.Height) : new Rect(0, offset, size.Width, itemLength));
 				if(!double.IsInfinity(itemLength))
 					offset += itemLength;
