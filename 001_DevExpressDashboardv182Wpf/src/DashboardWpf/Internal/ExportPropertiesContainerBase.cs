@@ -29,8 +29,10 @@ namespace DevExpress.DashboardWpf.Internal {
 			behaviors.Add(dialogService);
 			MessageResult result = ((IDialogService)dialogService).ShowDialog(MessageButton.OKCancel, container.DialogCaption, this);
 			behaviors.Remove(dialogService);
+			if(result != MessageResult.OK)
+				return;
 			Microsoft.Win32.SaveFileDialog fileDialog = new Microsoft.Win32.SaveFileDialog { Filter = container.SaveDialogFilters };
-			if(result == MessageResult.OK && fileDialog.ShowDialog(System.Windows.Window.GetWindow(control)) == true)
+			if(fileDialog.ShowDialog(System.Windows.Window.GetWindow(control)) == true)
 				container.Export(fileDialog.FileName);
 		}
 	}
