@@ -27,7 +27,16 @@ namespace DevExpress.Xpf.Editors {
 	}
 	public class DateEditCalendarStyleSettings : DateEditStyleSettingsBase {
 	}
+	// A click asks where to go (RequestNavigation, whose handlers set NavigationUrl) and opens the URL that they set.
 	public class HyperlinkEdit : Control {
+		public event System.EventHandler<HyperlinkEditRequestNavigationEventArgs> RequestNavigation;
+		protected override void OnMouseLeftButtonUp(System.Windows.Input.MouseButtonEventArgs e) {
+			base.OnMouseLeftButtonUp(e);
+			HyperlinkEditRequestNavigationEventArgs args = new HyperlinkEditRequestNavigationEventArgs(this);
+			RequestNavigation?.Invoke(this, args);
+			if(!string.IsNullOrEmpty(args.NavigationUrl))
+				System.Diagnostics.Process.Start(args.NavigationUrl);
+		}
 	}
 	public class HyperlinkEditRequestNavigationEventArgs : RoutedEventArgs {
 		public HyperlinkEditRequestNavigationEventArgs(HyperlinkEdit source) : base(null, source) {
@@ -44,8 +53,6 @@ namespace DevExpress.Xpf.Editors.Settings {
 			get { return (SparklineStyleSettings)GetValue(StyleSettingsProperty); }
 			set { SetValue(StyleSettingsProperty, value); }
 		}
-	}
-	public class HyperlinkEditSettings : BaseEditSettings {
 	}
 	public enum EditSettingsHorizontalAlignment {
 		Left,

@@ -41,6 +41,7 @@ namespace DevExpress.DashboardWpf.Internal {
             MouseUpCommand = CreateMouseUpCommand();
             MouseDownCommand = CreateMouseDownCommand();
             MouseMoveCommand = CreateMouseMoveCommand();
+            NavigateCommand = CreateNavigateCommand();
         }
 
         public ICommand CustomColumnDisplayTextCommand { get; set; }
@@ -54,6 +55,8 @@ namespace DevExpress.DashboardWpf.Internal {
         public ICommand MouseDownCommand { get; set; }
 
         public ICommand MouseMoveCommand { get; set; }
+
+        public ICommand NavigateCommand { get; set; }
 
         public virtual IEnumerable<object> FormatConditions { get; protected set; }
 
@@ -232,6 +235,11 @@ namespace DevExpress.DashboardWpf.Internal {
         protected virtual ICommand CreateMouseMoveCommand()
         {
             return new DelegateCommand<ItemEventArgsBase<MouseEventArgs>>(args => OnGridMouseMove(args));
+        }
+
+        protected virtual ICommand CreateNavigateCommand()
+        {
+            return new DelegateCommand<GridHyperlinkNavigationEventArgs>(args => OnNavigate(args.OriginalEvent, args.RowIndex));
         }
 
         public void OnCustomColumnDisplayText(CustomColumnDisplayTextEventArgs args)
