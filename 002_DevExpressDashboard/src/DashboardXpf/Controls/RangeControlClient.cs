@@ -31,7 +31,10 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		static void OnDataChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
 			RangeControlClient client = (RangeControlClient)d;
-			client.Dispatcher.BeginInvoke(new Action(client.UpdateScale));
+			client.Dispatcher.BeginInvoke(new Action(() => {
+				client.UpdateScale();
+				client.UpdateChart();
+			}));
 		}
 		public override void OnApplyTemplate() {
 			base.OnApplyTemplate();
@@ -46,7 +49,6 @@ namespace DevExpress.DashboardWpf.Internal {
 		void UpdateScale() {
 			if(ViewModel.IsReady)
 				ViewModel.UpdateScale(ActualWidth);
-			UpdateChart();
 		}
 		void UpdateChart() {
 			XYDiagram2D diagram = chart != null ? chart.Diagram as XYDiagram2D : null;
