@@ -19,6 +19,12 @@ namespace DevExpress.Xpf.Charts.Native {
 namespace DevExpress.Xpf.Charts {
 	public class ChartElement : Control, IOwnedElement {
 		public object Owner { get; internal set; }
+		// A chart part set as a property of another knows that one as its owner.
+		internal static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			ChartElement element = e.NewValue as ChartElement;
+			if(element != null)
+				element.Owner = d;
+		}
 	}
 	// A FrameworkContentElement: ChartItemBehavior loads a Range and CrosshairOptions from DataTemplates, whose root is a framework element.
 	public class ChartDependencyObject : FrameworkContentElement {
@@ -30,15 +36,10 @@ namespace DevExpress.Xpf.Charts {
 		}
 	}
 	public class ChartControl : Control {
-		public static readonly DependencyProperty DiagramProperty = DependencyProperty.Register("Diagram", typeof(Diagram), typeof(ChartControl), new PropertyMetadata(null, OnChildChanged));
-		public static readonly DependencyProperty LegendProperty = DependencyProperty.Register("Legend", typeof(Legend), typeof(ChartControl), new PropertyMetadata(null, OnChildChanged));
+		public static readonly DependencyProperty DiagramProperty = DependencyProperty.Register("Diagram", typeof(Diagram), typeof(ChartControl), new PropertyMetadata(null, ChartElement.OnChildChanged));
+		public static readonly DependencyProperty LegendProperty = DependencyProperty.Register("Legend", typeof(Legend), typeof(ChartControl), new PropertyMetadata(null, ChartElement.OnChildChanged));
 		public static readonly DependencyProperty CrosshairOptionsProperty = DependencyProperty.Register("CrosshairOptions", typeof(CrosshairOptions), typeof(ChartControl));
 		public static readonly DependencyProperty ToolTipEnabledProperty = DependencyProperty.Register("ToolTipEnabled", typeof(bool), typeof(ChartControl));
-		static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			ChartElement element = e.NewValue as ChartElement;
-			if(element != null)
-				element.Owner = d;
-		}
 		public Diagram Diagram {
 			get { return (Diagram)GetValue(DiagramProperty); }
 			set { SetValue(DiagramProperty, value); }
@@ -161,11 +162,6 @@ namespace DevExpress.Xpf.Charts {
 		public static void SetSeriesAxisY(DependencyObject series, object value) {
 			series.SetValue(SeriesAxisYProperty, value);
 		}
-		static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			ChartElement element = e.NewValue as ChartElement;
-			if(element != null)
-				element.Owner = d;
-		}
 		public Pane DefaultPane {
 			get { return (Pane)GetValue(DefaultPaneProperty); }
 			set { SetValue(DefaultPaneProperty, value); }
@@ -266,11 +262,6 @@ namespace DevExpress.Xpf.Charts {
 	public abstract class AxisBase : ChartElement {
 		public static readonly DependencyProperty LabelProperty = DependencyProperty.Register("Label", typeof(AxisLabel), typeof(AxisBase), new PropertyMetadata(null, OnChildChanged));
 		public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register("Visible", typeof(bool?), typeof(AxisBase));
-		protected static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			ChartElement element = e.NewValue as ChartElement;
-			if(element != null)
-				element.Owner = d;
-		}
 		public AxisLabel Label {
 			get { return (AxisLabel)GetValue(LabelProperty); }
 			set { SetValue(LabelProperty, value); }
