@@ -44,7 +44,7 @@ namespace DevExpress.DashboardCommon.ViewModel {
 	public enum ChartSelectionModeViewModel { None, Argument, Series, ArgumentAndSeries, Element, Point }
 	public enum ChartSeriesViewModelType { Bar, FullStackedBar, FullStackedLine, Spline, Area, FullStackedArea, SplineArea, SplineStackedArea, SplineFullStackedArea, FullStackedSplineArea, Bubble, Stock, Pie, Donut, Funnel }
 	public enum PointLabelContentTypeEx { None }
-	public enum DateTimePresentationUnit { Second, Minute, Hour, Day, Month, Quarter }
+	public enum DateTimePresentationUnit { Second, Minute, Hour, Day, Month, Quarter, Year }
 	public enum DeltaColorType { None, Growth, Decline, Gray }
 	public enum GridColumnType { Dimension, Measure, Delta, Sparkline, Hyperlink }
 	public enum GridColumnHorzAlignment { Left, Right }

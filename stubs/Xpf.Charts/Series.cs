@@ -188,7 +188,7 @@ namespace DevExpress.Xpf.Charts {
 	public class QualitativeScaleOptions : ScaleOptionsBase {
 	}
 	public enum AggregateFunction { None }
-	public enum DateTimeMeasureUnit { Second, Minute, Hour, Day, Month, Quarter }
+	public enum DateTimeMeasureUnit { Second, Minute, Hour, Day, Month, Quarter, Year }
 	public enum ResolveOverlappingMode { None, Default, HideOverlapped }
 	public enum TextOrientation { Horizontal, TopToBottom, BottomToTop }
 	public enum Bar2DLabelPosition { Center, Outside }

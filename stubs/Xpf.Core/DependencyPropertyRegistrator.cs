@@ -8,10 +8,8 @@ namespace DevExpress.Mvvm.UI.Native {
 		public static DependencyPropertyRegistrator<T> New() {
 			return new DependencyPropertyRegistrator<T>();
 		}
-		// Once a type: ParametersControl asks for it in each instance's constructor.
 		public DependencyPropertyRegistrator<T> OverrideDefaultStyleKey() {
-			if(!typeof(T).Equals(DefaultStyleKeyAccessor.Property.GetMetadata(typeof(T)).DefaultValue))
-				DefaultStyleKeyAccessor.Property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(typeof(T)));
+			DefaultStyleKeyAccessor.Property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(typeof(T)));
 			return this;
 		}
 		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty dependencyProperty, TProperty defaultValue = default(TProperty), FrameworkPropertyMetadataOptions options = FrameworkPropertyMetadataOptions.None) {

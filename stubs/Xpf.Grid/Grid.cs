@@ -74,12 +74,15 @@ namespace DevExpress.Xpf.Grid {
 		public bool IsValidRowHandle(int rowHandle) {
 			return Rows != null && rowHandle >= 0 && rowHandle < Rows.Count;
 		}
-		// The stand-in neither sorts nor groups rows: a row handle is the row's index in the source list.
+		// The stand-in neither sorts nor groups rows: a row handle is the row's index in the source list and in the view.
 		public int GetRowHandleByListIndex(int listIndex) {
 			return IsValidRowHandle(listIndex) ? listIndex : InvalidRowHandle;
 		}
 		public int GetListIndexByRowHandle(int rowHandle) {
 			return IsValidRowHandle(rowHandle) ? rowHandle : -1;
+		}
+		public int GetRowHandleByVisibleIndex(int visibleIndex) {
+			return GetRowHandleByListIndex(visibleIndex);
 		}
 		public object GetCellValue(int rowHandle, string fieldName) {
 			if(!IsValidRowHandle(rowHandle))

@@ -206,5 +206,29 @@ namespace DevExpress.DashboardWpf.Tests {
 			IList<DimensionFilterValues> drillDown = state.GetMasterFilterValues(Item(DashboardItemMasterFilterMode.Multiple, true, 2).SelectionDimensionList, client, true, 1, false);
 			Assert.Equal("City", drillDown.Single().Name);
 		}
+		[Fact]
+		public void TwoDrillDownLevelsFromStateAreDrilledUpOneByOne() {
+			MultiDimensionalData data = Data("USA", "UK");
+			DataDashboardItem item = Item(DashboardItemMasterFilterMode.None, true, 2);
+			item.SelectionDimensionList.Add(new Dimension("dDistrict", "District"));
+			List<string> events = new List<string>();
+			InteractivityController controller = Controller(item, new TestInteractivityClient(), events, data);
+			DashboardItemState state = new DashboardItemState("item1");
+			state.DrillDownValues.AddRange(new object[] { "UK", "LON" });
+			controller.ItemState = state;
+			controller.OnDataLoaded(data);
+			controller.DrillUp();
+			Assert.Equal(new[] { "down:UK,LON", "up:UK" }, events);
+			Assert.Equal(new object[] { "UK" }, controller.GetDrillDownState()[Axis]);
+			Assert.Equal(" - United Kingdom", controller.GetDrillDownText());
+		}
+		[Fact]
+		public void ItemStatesDifferWhereAValueIsNullOrARowIsLonger() {
+			DashboardItemState country = new DashboardItemState("item1") { MasterFilterValues = new List<object[]> { new object[] { "UK" } } };
+			DashboardItemState city = new DashboardItemState("item1") { MasterFilterValues = new List<object[]> { new object[] { "UK", "LON" } } };
+			DashboardItemState none = new DashboardItemState("item1") { MasterFilterValues = new List<object[]> { new object[] { null } } };
+			Assert.False(city.IsEquals(country));
+			Assert.False(none.IsEquals(country));
+		}
 	}
 }

@@ -1131,7 +1131,7 @@ namespace DevExpress.DashboardWpf {
 			return eventArgs.CalculateAllTotals;
 		}
 		TimeSpan IDataSourceLifeCycleConfigurator.GetRefreshTimeout(string dashboardId, string dataSourceId, string queryName, TimeSpan defaultRefreshTimeout) {
-			return new TimeSpan(Int32.MaxValue);
+			return TimeSpan.FromMilliseconds(Int32.MaxValue);
 		}
 		void ICustomPaletteProvider.RequestCustomPalette(string dashboardId, CustomPaletteEventArgs eventArgs) {
 			if (CustomPalette != null) {

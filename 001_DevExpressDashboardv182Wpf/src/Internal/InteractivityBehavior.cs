@@ -88,10 +88,10 @@ namespace DevExpress.DashboardWpf.Internal {
 				List<object> drillDownState = itemState.DrillDownValues as List<object>;
 				if(drillDownState != null && drillDownState.Count > 0 && CanDrillDown() && drillDownValues.Count == 0) {
 					drillDownLevel = drillDownState.Count;
-					foreach(string axis in interactivityAxis) {
+					for(int level = 1; level <= drillDownState.Count; level++) {
 						List<AxisPoint> axisPoints = new List<AxisPoint>();
-						foreach(object unuqueValue in drillDownState) {
-							AxisPoint axisPoint = mDData.GetAxisPointByUniqueValues(axis, new[] { unuqueValue });
+						foreach(string axis in interactivityAxis) {
+							AxisPoint axisPoint = mDData.GetAxisPointByUniqueValues(axis, drillDownState.Take(level).ToArray());
 							if(axisPoint != null)
 								axisPoints.Add(axisPoint);
 						}

@@ -352,7 +352,7 @@ namespace DevExpress.DashboardWpf.Internal {
         }
         protected Color ChangeColorBrightness(Color color) {
             const double factor = 0.7;
-            byte alpha = Convert.ToByte(Math.Min(color.A + 255, 255));
+            byte alpha = color.A;
             byte red = Convert.ToByte(color.R + (255 - color.R) * factor);
             byte green = Convert.ToByte(color.G + (255 - color.G) * factor);
             byte blue = Convert.ToByte(color.B + (255 - color.B) * factor);
@@ -416,6 +416,8 @@ namespace DevExpress.DashboardWpf.Internal {
             seriesList.Clear();
             legendItems.Clear();
             axesYList.Clear();
+            panesVisibility.Clear();
+            formatter = null;
             mdData = result.MDData;
             if(mdData != null) {
                 dataController = (AxesChartViewerDataController)CreateDataController(mdData, configuratorCache, GetDrillDownState(), false);
@@ -626,6 +628,8 @@ namespace DevExpress.DashboardWpf.Internal {
         }
         DateTimeMeasureUnit GetMeasureUnit() {
             switch(ChartViewModel.Argument.DateTimePresentationUnit) {
+                case DateTimePresentationUnit.Year:
+                    return DateTimeMeasureUnit.Year;
                 case DateTimePresentationUnit.Quarter:
                     return DateTimeMeasureUnit.Quarter;
                 case DateTimePresentationUnit.Month:

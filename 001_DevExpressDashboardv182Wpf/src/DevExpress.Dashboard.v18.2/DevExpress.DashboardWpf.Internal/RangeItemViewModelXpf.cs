@@ -73,6 +73,8 @@ namespace DevExpress.DashboardWpf.Internal {
             get {
                 RangeFilterArgumentViewModel argument = ViewModel.Argument;
                 switch(argument.DateTimePresentationUnit) {
+                    case ModelDateTimePresentationUnit.Year:
+                        return DateTimeMeasureUnit.Year;
                     case ModelDateTimePresentationUnit.Quarter:
                         return DateTimeMeasureUnit.Quarter;
                     case ModelDateTimePresentationUnit.Month:

@@ -67,7 +67,7 @@ namespace DevExpress.DashboardWpf.Internal {
         void FillMasterFilterItems(string itemName) {
             List<string> masterItemNames = new List<string>();
             foreach(string masterItemName in DashboardExportModelConfigurator.GetMasterFilterItems(dashboard, itemName))
-                if(itemProvider.GetMasterItem(itemName) != null)
+                if(itemProvider.GetMasterItem(masterItemName) != null)
                     masterItemNames.Add(masterItemName);
             itemToMasterGraph.Add(itemName, masterItemNames);
         }

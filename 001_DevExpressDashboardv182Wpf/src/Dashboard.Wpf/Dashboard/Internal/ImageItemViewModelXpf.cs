@@ -35,7 +35,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public StretchDirection StretchDirection { 
 			get {
-				if(ViewModel.SizeMode == ImageSizeMode.Zoom)
+				if(ViewModel.SizeMode == ImageSizeMode.Squeeze)
 					return StretchDirection.DownOnly;
 				else
 					return StretchDirection.Both;

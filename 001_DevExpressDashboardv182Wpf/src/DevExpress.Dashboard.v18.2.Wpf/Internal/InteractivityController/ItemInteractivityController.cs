@@ -26,7 +26,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public override Dictionary<string, IList> GetDrillDownState() {
 			Dictionary<string, IList> drillDownState = new Dictionary<string, IList>();
-			IList<object> drillDownValues = drillDownController.DrillDownUniqueValues;
+			IList<object> drillDownValues = drillDownController != null ? drillDownController.DrillDownUniqueValues : null;
 			if (drillDownValues != null && drillDownValues.Count > 0) {
 				drillDownState.Add(targetAxis[0], new List<object>(drillDownValues));
 			}

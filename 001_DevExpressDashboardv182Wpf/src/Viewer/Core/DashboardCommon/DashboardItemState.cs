@@ -89,14 +89,17 @@ namespace DevExpress.DashboardWpf.Internal {
 				return false;
 			if (((List<object[]>)state.MasterFilterValues).Count != ((List<object[]>)itemState.MasterFilterValues).Count)
 				return false;
-			for (int i = 0; i < ((List<object[]>)state.MasterFilterValues).Count; i++)
+			for (int i = 0; i < ((List<object[]>)state.MasterFilterValues).Count; i++) {
+				if (((List<object[]>)state.MasterFilterValues)[i].Length != ((List<object[]>)itemState.MasterFilterValues)[i].Length)
+					return false;
 				for (int j = 0; j < ((List<object[]>)state.MasterFilterValues)[i].Length; j++)
-					if (!((List<object[]>)state.MasterFilterValues)[i][j].Equals(((List<object[]>)itemState.MasterFilterValues)[i][j]))
+					if (!object.Equals(((List<object[]>)state.MasterFilterValues)[i][j], ((List<object[]>)itemState.MasterFilterValues)[i][j]))
 						return false;
+			}
 			if (((List<object>)state.DrillDownValues).Count != ((List<object>)itemState.DrillDownValues).Count)
 				return false;
 			for (int i = 0; i < ((List<object>)state.DrillDownValues).Count; i++)
-				if (!((List<object>)state.DrillDownValues)[i].Equals(((List<object>)itemState.DrillDownValues)[i]))
+				if (!object.Equals(((List<object>)state.DrillDownValues)[i], ((List<object>)itemState.DrillDownValues)[i]))
 					return false;
 			return true;
 		}

@@ -117,7 +117,7 @@ namespace DevExpress.DashboardWpf.Internal {
         protected override string[] TargetAxis { get { return targetAxis; } }
         protected override bool IsVisualInteractivitySupported { get { return true; } }
         protected readonly ChartSeriesConfiguratorCache configuratorCache = new ChartSeriesConfiguratorCache();
-        readonly Dictionary<AxisPoint, PieItem> pieCache = new Dictionary<AxisPoint, PieItem>();
+        readonly Dictionary<AxisPoint, List<PieItem>> pieCache = new Dictionary<AxisPoint, List<PieItem>>();
         readonly Dictionary<object, IList<PiePointItem>> pointsCache = new Dictionary<object, IList<PiePointItem>>();
         readonly Dictionary<PieItem, Dictionary<object, PiePointItem>> pointPointCache = new Dictionary<PieItem, Dictionary<object, PiePointItem>>();
         readonly List<IKpiInteractivityElement> selected = new List<IKpiInteractivityElement>();
@@ -205,6 +205,7 @@ namespace DevExpress.DashboardWpf.Internal {
         protected override IEnumerable GetDataSource(DashboardItemDataInfo dataInfo) {
             pieCache.Clear();
             pointPointCache.Clear();
+            pointsCache.Clear();
             var pieItems = new List<IKpiInteractivityElement>();
             if(dataInfo.MDData == null || ViewModel.ValueDataMembers.Length == 0)
                 return pieItems;
@@ -233,7 +234,9 @@ namespace DevExpress.DashboardWpf.Internal {
                         pointsCache[axisPointTag].Add(pointItem);
                     }
                     pieItems.Add(pie);
-                    pieCache[axisPoint] = pie;
+                    if(!pieCache.ContainsKey(axisPoint))
+                        pieCache[axisPoint] = new List<PieItem>();
+                    pieCache[axisPoint].Add(pie);
                 }
             }
             return pieItems;
@@ -280,8 +283,10 @@ namespace DevExpress.DashboardWpf.Internal {
                 case ChartSelectionModeViewModel.Series:
                     foreach(AxisPointTuple tuple in values) {
                         AxisPoint seriesAxisPoint = tuple.GetAxisPoint("Series");
-                        pieCache[seriesAxisPoint].IsSelected = true;
-                        selected.Add(pieCache[seriesAxisPoint]);
+                        pieCache[seriesAxisPoint].ForEach(pie => {
+                            pie.IsSelected = true;
+                            selected.Add(pie);
+                        });
                     }
                     break;
                 case ChartSelectionModeViewModel.ArgumentAndSeries:
@@ -291,12 +296,12 @@ namespace DevExpress.DashboardWpf.Internal {
                         if(xAxisPoint != null && seriesAxisPoint != null) {
                             PiePointItem pointItem = null;
                             Dictionary<object, PiePointItem> piePointItems = null;
-                            PieItem pieItem = pieCache[seriesAxisPoint];
-                            if (pointPointCache.TryGetValue(pieItem, out piePointItems) &&
-                                piePointItems.TryGetValue(xAxisPoint, out pointItem)) {
-                                pointItem.IsSelected = true;
-                                selected.Add(pointItem);
-                            };
+                            foreach(PieItem pieItem in pieCache[seriesAxisPoint])
+                                if (pointPointCache.TryGetValue(pieItem, out piePointItems) &&
+                                    piePointItems.TryGetValue(xAxisPoint, out pointItem)) {
+                                    pointItem.IsSelected = true;
+                                    selected.Add(pointItem);
+                                };
                         }
                     }
                     break;

@@ -17,7 +17,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		public virtual object Image { get; set; }
 		public override DashboardItemType ItemType { get { return DashboardItemType.BoundImage; } }
 		public Stretch Stretch { get { return ViewModel.SizeMode.ToStretch(); } }
-		public StretchDirection StretchDirection { get { return ViewModel.SizeMode != ImageSizeMode.Zoom ? StretchDirection.Both : StretchDirection.DownOnly; } }
+		public StretchDirection StretchDirection { get { return ViewModel.SizeMode != ImageSizeMode.Squeeze ? StretchDirection.Both : StretchDirection.DownOnly; } }
 		public VerticalAlignment VerticalAlignment { get { return ViewModel.VerticalAlignment.ToVerticalAlignment(); } }
 		BoundImageDashboardItemViewModel ViewModel { get { return (BoundImageDashboardItemViewModel)ItemViewModel; } }
 		public BoundImageItemViewModelXpf(object parent, string itemName)

@@ -71,8 +71,8 @@ namespace DevExpress.DashboardWpf.Internal {
 		protected override void PrepareClientState(ItemViewerClientState state, ILayoutItemProviderService service) {
 			base.PrepareClientState(state, service);
 			state.SpecificState = new Dictionary<string, object>();
-			((Dictionary<string, object>)state.SpecificState).Add("CardMarginX", Arranger.ItemMargin.Height);
-			((Dictionary<string, object>)state.SpecificState).Add("CardMarginY", Arranger.ItemMargin.Width);
+			((Dictionary<string, object>)state.SpecificState).Add("CardMarginX", Arranger.ItemMargin.Width);
+			((Dictionary<string, object>)state.SpecificState).Add("CardMarginY", Arranger.ItemMargin.Height);
 		}
 	}
 }

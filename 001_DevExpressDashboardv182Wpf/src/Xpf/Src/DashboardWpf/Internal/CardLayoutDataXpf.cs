@@ -163,8 +163,8 @@ namespace DevExpress.DashboardWpf.Internal {
 					x.FontFamily = new System.Windows.Media.FontFamily(model.FontFamily);
 				}
 				var fontStyle = GetFontStyle(model.FontStyle);
-				x.FontStyle = fontStyle == FontStyle.Italic ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal;
-				x.FontWeight = fontStyle == FontStyle.Bold ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal;
+				x.FontStyle = (fontStyle & FontStyle.Italic) != 0 ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal;
+				x.FontWeight = (fontStyle & FontStyle.Bold) != 0 ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal;
 
 				var data = Data.GetCardElementTuple(model.Id);
 				x.Foreground = GetForeground(model, data.IndicatorType, data.IsGood);

@@ -80,13 +80,13 @@ namespace DevExpress.DashboardWpf.Internal {
                 }
                 if(style.FontStyle.HasValue) {
                     System.Drawing.FontStyle fontStyle = (System.Drawing.FontStyle)style.FontStyle.Value;
-                    format.FontStyle = fontStyle == System.Drawing.FontStyle.Italic ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal;
-                    format.FontWeight = fontStyle == System.Drawing.FontStyle.Bold ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal;
-                    if(fontStyle == System.Drawing.FontStyle.Underline) {
+                    format.FontStyle = (fontStyle & System.Drawing.FontStyle.Italic) != 0 ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal;
+                    format.FontWeight = (fontStyle & System.Drawing.FontStyle.Bold) != 0 ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal;
+                    if((fontStyle & System.Drawing.FontStyle.Underline) != 0) {
                         format.TextDecorations = TextDecorations.Underline;
                     }
-                    if(fontStyle == System.Drawing.FontStyle.Strikeout) {
-                        format.TextDecorations = TextDecorations.Strikethrough;
+                    if((fontStyle & System.Drawing.FontStyle.Strikeout) != 0) {
+                        format.TextDecorations = format.TextDecorations == null ? TextDecorations.Strikethrough : new TextDecorationCollection(new[] { TextDecorations.Underline[0], TextDecorations.Strikethrough[0] });
                     }
                 }
                 if(!string.IsNullOrEmpty(style.FontFamily)) {
@@ -120,7 +120,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 format.BorderThickness = new Thickness(0);
             }
             format.ZeroLineBrush = GetZeroLineBrush();
-            if(!(conditionModel as BarConditionModel).BarOptions.DrawAxis) {
+            if(conditionModel is BarConditionModel && !((BarConditionModel)conditionModel).BarOptions.DrawAxis) {
                 format.ZeroLineThickness = 0;
             }
             return format;

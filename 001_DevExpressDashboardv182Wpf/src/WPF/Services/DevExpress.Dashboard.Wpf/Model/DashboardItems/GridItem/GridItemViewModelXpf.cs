@@ -315,7 +315,7 @@ namespace DevExpress.DashboardWpf.Internal {
             GridControl gridControl = (GridControl)args.Sender;
             int rowHandle = gridControl.View.GetRowHandleByMouseEventArgs(args.OriginalEvent);
             if(rowHandle != GridControl.InvalidRowHandle) {
-                ProcessMouseDoubleClick(args.OriginalEvent, new AxisPointTuple((AxisPoint)dataSource[rowHandle]));
+                ProcessMouseDoubleClick(args.OriginalEvent, new AxisPointTuple((AxisPoint)dataSource[gridControl.GetListIndexByRowHandle(rowHandle)]));
                 args.OriginalEvent.Handled = true;
             }
             RaiseMouseDoubleClick(() => GetDataPointInfo((GridControl)args.Sender, args.OriginalEvent));
@@ -362,7 +362,7 @@ namespace DevExpress.DashboardWpf.Internal {
             if (rowHandle != GridControl.InvalidRowHandle && dataSource != null && dataSource.Count > 0)
             {
                 DataPointInfo info = new DataPointInfo();
-                IList values = GetValues(rowHandle);
+                IList values = GetValues(gridControl.GetListIndexByRowHandle(rowHandle));
                 if (values != null)
                     info.DimensionValues.Add("Default", values);
                 foreach (GridColumnViewModel column in ViewModel.Columns)
@@ -465,7 +465,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 string[] rowIdentificatorDataMembers = ViewModel.RowIdentificatorDataMembers;
                 object[] values = new object[rowIdentificatorDataMembers.Length];
                 for (int i = 0; i < values.Length; i++) {
-                    values[i] = gridControl.GetCellValue(gridControl.GetRowHandleByListIndex(rowIdentifier), rowIdentificatorDataMembers[i]);
+                    values[i] = gridControl.GetCellValue(gridControl.GetRowHandleByVisibleIndex(rowIdentifier), rowIdentificatorDataMembers[i]);
                 }
                 state.VScrollingState = new ScrollingState() { PositionListSourceRow = values };
                 WidthOptions options = new WidthOptions() { Mode = GridColumnWidthMode.Manual };
