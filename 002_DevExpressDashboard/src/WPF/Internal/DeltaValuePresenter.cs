@@ -22,7 +22,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 .OverrideMetadata(ForegroundProperty, (DeltaValuePresenter d, Brush oldValue, Brush newValue) => d.OnForegroundChanged(oldValue, newValue))
                 .Register(d => d.Value, out ValueProperty, default(object))
                 .Register(d => d.ShowValue, out ShowValueProperty, true)
-                .Register(d => d.IsGood, out IsGoodProperty, false)
+                .Register(d => d.IsGood, out IsGoodProperty, false, (DeltaValuePresenter d, bool oldValue, bool newValue) => d.UpdateActualForeground())
                 .Register(d => d.IndicatorType, out IndicatorTypeProperty, IndicatorType.None, (DeltaValuePresenter d, IndicatorType oldValue, IndicatorType newValue) => d.OnIndicatorTypeChanged(oldValue, newValue))
                 .RegisterReadOnly(d => d.ActualForeground, out ActualForegroundPropertyKey, out ActualForegroundProperty, default(Brush))
                 .Register(d => d.GoodForeground, out GoodForegroundProperty, default(Brush), (DeltaValuePresenter d, Brush oldValue, Brush newValue) => d.OnForegroundChanged(oldValue, newValue))

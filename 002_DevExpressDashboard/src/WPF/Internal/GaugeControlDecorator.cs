@@ -37,7 +37,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 case GaugeViewType.LinearHorizontal: widthDeviantion = -150; heightDeviantion = 150; break;
                 case GaugeViewType.LinearVertical: widthDeviantion = 120; break;
             }
-            constraint = new Size(constraint.Width - widthDeviantion, constraint.Height - heightDeviantion);
+            constraint = new Size(System.Math.Max(0, constraint.Width - widthDeviantion), System.Math.Max(0, constraint.Height - heightDeviantion));
             return base.MeasureOverride(constraint);
         }
     }

@@ -14,7 +14,7 @@ using DevExpress.DashboardCommon.ViewModel;
 
 namespace DevExpress.DashboardWpf.Internal {
     public class ParametersControl : ContentControl {
-        public ParametersControl() {
+        static ParametersControl() {
             DependencyPropertyRegistrator<ParametersControl>.New()
                 .OverrideDefaultStyleKey();
         }

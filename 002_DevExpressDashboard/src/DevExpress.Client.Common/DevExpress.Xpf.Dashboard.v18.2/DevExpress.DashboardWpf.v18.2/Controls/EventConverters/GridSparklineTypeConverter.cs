@@ -8,6 +8,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		#region IValueConverter Members
 
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+			if(value == null) return null;
 			return ((IGridColumnViewModel)value).CreateSparklineEditSettings();
 		}
 

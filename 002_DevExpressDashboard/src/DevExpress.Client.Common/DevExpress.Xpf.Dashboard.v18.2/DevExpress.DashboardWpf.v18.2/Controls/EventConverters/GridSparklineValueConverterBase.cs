@@ -7,7 +7,9 @@ namespace DevExpress.DashboardWpf.Internal {
     public abstract class GridSparklineValueConverterBase : MarkupExtension, IMultiValueConverter {
         #region IMultiValueConverter Members
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
-            var gridColumn = (GridColumn)values[1];
+            var gridColumn = values[1] as GridColumn;
+            if(!(values[0] is int) || gridColumn == null)
+                return null;
             return ((IGridColumnViewModel)gridColumn.DataContext).GetSparklineTextValue((int)values[0], IsStartValue);
         }
 

@@ -103,6 +103,7 @@ namespace DevExpress.DashboardWpf.Internal {
         public Rect MakeVisible(Visual visual, Rect rectangle) {
             if (rectangle.IsEmpty || visual == null || visual == this || !this.IsAncestorOf(visual))
                 return Rect.Empty;
+            rectangle = visual.TransformToAncestor(this).TransformBounds(rectangle);
 
             // The current viewport in content space
             var childRect = new Rect(HorizontalOffset, VerticalOffset, ViewportWidth, ViewportHeight);

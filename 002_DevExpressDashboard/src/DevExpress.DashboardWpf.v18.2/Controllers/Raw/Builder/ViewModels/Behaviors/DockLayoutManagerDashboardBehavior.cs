@@ -52,8 +52,8 @@ namespace DevExpress.DashboardWpf.Internal {
 		static DockLayoutManagerDashboardBehavior() {
 			var dProp = DependencyPropertyRegistrator<DockLayoutManagerDashboardBehavior>.New()
 				.Register(x => x.DashboardViewModel, out DashboardViewModelProperty, (IBaseDashboardViewModel)null, (d, oldValue, newValue) => d.OnDashboardViewModelChanged(oldValue, newValue))
-				.Register(x => x.CustomItemStyle, out CustomItemStyleProperty, (Style)null)
-				.Register(x => x.CustomItemStyleSelector, out CustomItemStyleSelectorProperty, (StyleSelector)null)
+				.Register(x => x.CustomItemStyle, out CustomItemStyleProperty, (Style)null, (d, e) => d.OnStyleOrStyleSelectorChanged(e))
+				.Register(x => x.CustomItemStyleSelector, out CustomItemStyleSelectorProperty, (StyleSelector)null, (d, e) => d.OnStyleOrStyleSelectorChanged(e))
 				.Register(x => x.GridItemStyle, out GridItemStyleProperty, (Style)null, (d, e) => d.OnStyleOrStyleSelectorChanged(e))
 				.Register(x => x.GridItemStyleSelector, out GridItemStyleSelectorProperty, (StyleSelector)null, (d, e) => d.OnStyleOrStyleSelectorChanged(e))
 				.Register(x => x.PivotItemStyle, out PivotItemStyleProperty, (Style)null, (d, e) => d.OnStyleOrStyleSelectorChanged(e))
@@ -298,6 +298,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			Style selectStyle2 = DashboardItemStyleSelector.Return(x => x.SelectStyle(item, container), () => DashboardItemStyle);
 			if(selectStyle2 != null && selectStyle1 != null) {
 				var lookup = selectStyle1.Setters.Cast<Setter>().ToLookup(x => x.Property.Name);
+				selectStyle1 = new Style(selectStyle1.TargetType, selectStyle1);
 				selectStyle2.Setters.Cast<Setter>().Where(x => !lookup.Contains(x.Property.Name)).ForEach(x => selectStyle1.Setters.Add(x));
 				return selectStyle1;
 			}
