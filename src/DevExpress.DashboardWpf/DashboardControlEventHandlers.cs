@@ -7,4 +7,5 @@ namespace DevExpress.DashboardWpf {
 	public delegate void DashboardItemVisualInteractivityWpfEventHandler(object sender, DashboardItemVisualInteractivityWpfEventArgs e);
 	public delegate void DashboardLoadedEventHandler(object sender, DashboardLoadedEventArgs e);
 	public delegate void ExcelDataSourceBeforeFillEventHandler(object sender, ExcelDataSourceBeforeFillEventArgs e);
+	public delegate void SetInitialDashboardStateWpfEventHandler(object sender, SetInitialDashboardStateWpfEventArgs e);
 }

@@ -1,3 +1,0 @@
-namespace DevExpress.DashboardWpf {
-	public delegate void SetInitialDashboardStateWpfEventHandler(object sender, SetInitialDashboardStateWpfEventArgs e);
-}
