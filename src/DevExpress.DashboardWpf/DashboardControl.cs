@@ -47,7 +47,7 @@ namespace DevExpress.DashboardWpf {
 		readonly DashboardExcelExportOptions excelExportOptions = new DashboardExcelExportOptions();
 		readonly DashboardPrintPreviewOptions printPreviewOptions = new DashboardPrintPreviewOptions();
 		readonly IDBSchemaProviderEx dbSchemaProvider = new DBSchemaProviderEx();
-		readonly List<Action> list = new List<Action>();
+		readonly List<Action> postponedActions = new List<Action>();
 		readonly DevExpress.Mvvm.ServiceContainer serviceContainer;
 		readonly DashboardAnimator defaultAnimator = new DashboardAnimator();
 		IDashboardCustomizationService dashboardCustomizationService; 
@@ -176,9 +176,9 @@ namespace DevExpress.DashboardWpf {
 			UpdateDashboardViewModel();
 			UpdateFullscreenDashboardViewModel();
 			UpdateTitleViewModel();
-			while(0 < list.Count) {
-				Action action = list[0];
-				list.RemoveAt(0);
+			while(0 < postponedActions.Count) {
+				Action action = postponedActions[0];
+				postponedActions.RemoveAt(0);
 				action();
 			}
 			UpdateData();
@@ -193,7 +193,7 @@ namespace DevExpress.DashboardWpf {
 			IsTitleValid = true;
 		}
 		internal void Add(Action action) {
-			list.Add(action);
+			postponedActions.Add(action);
 		}
 		internal void SetFullscreenItem(string itemName) {
 			SetCurrentValue(MaximizedDashboardItemNameProperty, itemName);
@@ -1217,18 +1217,18 @@ namespace DevExpress.DashboardWpf {
 		CriteriaOperator IServiceDataConnectionParametersProvider.RaiseCustomFilterExpression(string dashboardId, CustomFilterExpressionEventArgs eventArgs) {
 			if (DashboardModelWeakRef == null)
 				return null;
-			CriteriaOperator filterExpession = eventArgs.FilterExpression;
+			CriteriaOperator filterExpression = eventArgs.FilterExpression;
 			if (DashboardWeakRef.NeedToRaiseCustomFilterExpression()) {
-				CustomFilterExpressionEventArgs dashboardEventArgs = new CustomFilterExpressionEventArgs(eventArgs.DataSourceComponentName, eventArgs.DataSourceName, eventArgs.QueryName) { FilterExpression = filterExpession };
+				CustomFilterExpressionEventArgs dashboardEventArgs = new CustomFilterExpressionEventArgs(eventArgs.DataSourceComponentName, eventArgs.DataSourceName, eventArgs.QueryName) { FilterExpression = filterExpression };
 				Dispatcher.Invoke(new Action(() => Dashboard.RaiseCustomFilterExpression(dashboardEventArgs)));
-				filterExpession = dashboardEventArgs.FilterExpression;
+				filterExpression = dashboardEventArgs.FilterExpression;
 			}
 			if (CustomFilterExpression != null) {
-				DashboardCustomFilterExpressionEventArgs args = new DashboardCustomFilterExpressionEventArgs(DashboardWeakRef.DataSources[eventArgs.DataSourceComponentName], eventArgs.TableName) { FilterExpression = filterExpession };
+				DashboardCustomFilterExpressionEventArgs args = new DashboardCustomFilterExpressionEventArgs(DashboardWeakRef.DataSources[eventArgs.DataSourceComponentName], eventArgs.TableName) { FilterExpression = filterExpression };
 				Dispatcher.Invoke(new Action(() => CustomFilterExpression(this, args)));
-				filterExpession = args.FilterExpression;
+				filterExpression = args.FilterExpression;
 			}
-			return filterExpession;
+			return filterExpression;
 		}
 		void IServiceDataConnectionParametersProvider.RaiseDataLoadingError(string dashboardId, DataLoadingErrorEventArgs eventArgs) {
 			if(DashboardWeakRef.NeedToRaiseDataLoadingError()) {

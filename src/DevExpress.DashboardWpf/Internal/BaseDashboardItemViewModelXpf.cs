@@ -231,7 +231,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		protected internal virtual ILayoutItemProviderService GetItemProviderService() {
 			return this.GetService<ILayoutItemProviderService>();
 		}
-		protected internal virtual string GetParentPageViewModel() {
+		protected internal virtual string GetParentPageName() {
 			DashboardTabPage page = dashboardItem != null ? dashboardItem.ParentContainer as DashboardTabPage : null;
 			return page != null ? page.ComponentName : null;
 		}

@@ -33,12 +33,11 @@ namespace DevExpress.DashboardWpf.Internal {
 			Image = GetImage(result.MDData);
 		}
 		object GetImage(MultiDimensionalData mdData) {
-			byte[] imageData = null;
 			if (string.IsNullOrEmpty(ViewModel.ImageDimensionId)) {
-				return imageData = Convert.FromBase64String(ViewModel.DefaultImageBase64String);
+				return Convert.FromBase64String(ViewModel.DefaultImageBase64String);
 			}
 			if (ViewModel.DataBindingMode == ImageDataBindingMode.BinaryArray) {
-				return imageData = GetImageValue<byte[]>(mdData, ViewModel);
+				return GetImageValue<byte[]>(mdData, ViewModel);
 			} else {
 				return string.Format(ViewModel.UriPattern ?? "{0}", GetImageValue<string>(mdData, ViewModel));
 			}

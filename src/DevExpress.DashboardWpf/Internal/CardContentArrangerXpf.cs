@@ -15,9 +15,9 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public Size ItemSize { get { return new System.Drawing.Size(arranger.CellSize.Width, arranger.CellSize.Height); } }
 		public Size ItemMargin { get { return arranger.ItemMargin; } }
-		public void Update(Size size, int itemsCount, DevExpress.DashboardCommon.ContentArrangementMode arrangementMode, int lineCount, bool caption) {
+		public void Update(Size size, int itemsCount, DevExpress.DashboardCommon.ContentArrangementMode arrangementMode, int lineCount, bool showCaption) {
 			arranger.Update(size, itemsCount, arrangementMode, lineCount);
-			arranger.IgnoreMargins = !caption;
+			arranger.IgnoreMargins = !showCaption;
 		}
 	}
 }

@@ -135,12 +135,11 @@ namespace DevExpress.DashboardWpf.Internal {
             foreach(var group in e.CrosshairElementGroups) {
                 foreach(var element in group.CrosshairElements) {
                     AxisPoint rawArgument = (AxisPoint)element.SeriesPoint.Tag;
-                    SeriesPoint point = element.SeriesPoint;
                     Series selectedSeries = ((CrosshairElementBase)element).Series;
-                    ChartSeriesItem plainSeries = (ChartSeriesItem)selectedSeries.Tag;
+                    ChartSeriesItem seriesItem = (ChartSeriesItem)selectedSeries.Tag;
                     MultiDimensionalData slice = mdData
-                        .GetSlice(plainSeries.Holder.Point).GetSlice((AxisPoint)point.Tag);
-                    ChartSeriesTemplateViewModel viewModel = ((ChartSeriesItem)((CrosshairElementBase)element).Series.Tag).Holder.ViewModel;
+                        .GetSlice(seriesItem.Holder.Point).GetSlice(rawArgument);
+                    ChartSeriesTemplateViewModel viewModel = seriesItem.Holder.ViewModel;
                     string[] displayTexts = new string[viewModel.DataMembers.Length];
                     for(int i = 0; i < viewModel.DataMembers.Length; i++) {
                         MeasureDescriptor measureDescriptor = mdData.GetMeasureDescriptorByID(viewModel.DataMembers[i]);
@@ -154,7 +153,7 @@ namespace DevExpress.DashboardWpf.Internal {
                             element.LabelElement.HeaderText = argumentLabel = currentArgumentLabel;
                         }
                         element.LabelElement.Text = GetCrosshairLabelElementText(selectedSeries, rawArgument, displayTexts);
-                        Color pointColor = GetPointColor(((CrosshairElementBase)element).Series, element.SeriesPoint);
+                        Color pointColor = GetPointColor(selectedSeries, element.SeriesPoint);
                         SolidColorBrush markerBrush = new SolidColorBrush(pointColor);
                         markerBrush.Freeze();
                         element.LabelElement.MarkerBrush = markerBrush;
@@ -175,7 +174,7 @@ namespace DevExpress.DashboardWpf.Internal {
                         ProcessMouseClick(new List<AxisPointTuple> { tuple });
                 }
             }
-            RaiseMouseUp(() => GetDataPointInfo(chartControl, (MouseButtonEventArgs)args.OriginalEvent));
+            RaiseMouseUp(() => GetDataPointInfo(chartControl, args.OriginalEvent));
         }
         public void OnChartMouseDoubleClick(ItemEventArgsBase<MouseButtonEventArgs> args) {
             ChartControl chartControl = args.Sender as ChartControl;
@@ -457,7 +456,7 @@ namespace DevExpress.DashboardWpf.Internal {
                     bool onlyPercentSecondAxis = true;
                     bool onlyScientificSecondAxis = true;
                     foreach(ChartSeriesTemplateViewModel seriesViewModel in chartPaneViewModel.SeriesTemplates) {
-                        ChartSeriesConfigurator currentConfigureControl = ChartSeriesConfigurator.CreateInstance(
+                        ChartSeriesConfigurator configurator = ChartSeriesConfigurator.CreateInstance(
                             seriesViewModel,
                             ArgumentDataMember,
                             IgnoreEmptyArgument);
@@ -479,14 +478,14 @@ namespace DevExpress.DashboardWpf.Internal {
                         }
 
                         foreach(AxisPoint axisPoint in seriesAxisPoints) {
-                            string name2 = GetSeriesName(dataController, seriesViewModel, axisPoint, chartPaneViewModel.SpecifySeriesTitlesWithSeriesName);
+                            string seriesName = GetSeriesName(dataController, seriesViewModel, axisPoint, chartPaneViewModel.SpecifySeriesTitlesWithSeriesName);
                             ChartSeriesItem chartSeriesItem = new ChartSeriesItem(
                                     pane,
                                     seriesViewModel.PlotOnSecondaryAxis ? secondYAxis : yAxis,
                                     seriesViewModel.SeriesType) {
                                         ArgumentDataMember = ArgumentDataMember,
-                                        ColorDataMember = "XPFColor",
-                                        Name = name2,
+                                        ColorDataMember = ChartColorXPFPropertyDescriptor.ColorMember,
+                                        Name = seriesName,
                                         MarkerVisible = seriesViewModel.ShowPointMarkers,
                                         ShowInLegend = seriesViewModel.SeriesType == ChartSeriesViewModelType.Pie ||
                                             seriesViewModel.SeriesType == ChartSeriesViewModelType.Donut ||
@@ -513,19 +512,19 @@ namespace DevExpress.DashboardWpf.Internal {
                                 SeriesName = chartSeriesItem.Name
                             };
                             chartSeriesItem.Holder = seriesHolder;
-                            configuratorCache.Add(seriesHolder, currentConfigureControl);
+                            configuratorCache.Add(seriesHolder, configurator);
                             ChartMultiDimensionalDataSourceBase data = dataController.GetDataSourceXPF(seriesHolder, seriesViewModel);
                             data.Properties.Add(new ChartColorXPFPropertyDescriptor(data));
                             chartSeriesItem.SeriesData = data;
                             bool pieSeries = chartSeriesItem.SeriesType == ChartSeriesViewModelType.Pie || chartSeriesItem.SeriesType == ChartSeriesViewModelType.Donut || chartSeriesItem.SeriesType == ChartSeriesViewModelType.Funnel;
                             if(!pieSeries) {
-                                System.Drawing.Color firstArgumentcolor = data.GetFirstArgumentColor();
+                                System.Drawing.Color firstArgumentColor = data.GetFirstArgumentColor();
                                 bool firstArgumentColorIsTransparent = chartSeriesItem.SeriesType == ChartSeriesViewModelType.Spline ||
                                     chartSeriesItem.SeriesType == ChartSeriesViewModelType.SplineArea ||
                                     chartSeriesItem.SeriesType == ChartSeriesViewModelType.SplineFullStackedArea ||
                                     chartSeriesItem.SeriesType == ChartSeriesViewModelType.SplineStackedArea ||
                                     chartSeriesItem.SeriesType == ChartSeriesViewModelType.Bubble;
-                                SolidColorBrush markerStroke = new SolidColorBrush(ColorHelper.FromColor(firstArgumentcolor, firstArgumentColorIsTransparent));
+                                SolidColorBrush markerStroke = new SolidColorBrush(ColorHelper.FromColor(firstArgumentColor, firstArgumentColorIsTransparent));
                                 markerStroke.Freeze();
                                 chartSeriesItem.Color = markerStroke;
                             }
@@ -693,9 +692,9 @@ namespace DevExpress.DashboardWpf.Internal {
             if(legend.Visible) {
                 IList<Tuple<string, System.Drawing.Color>> legendInfo = dataController.GetLegendInfo();
                 foreach(var legendItem in legendInfo) {
-                    SolidColorBrush legendItemcolor = new SolidColorBrush(ColorHelper.FromColor(legendItem.Item2));
-                    legendItemcolor.Freeze();
-                    legendItems.Add(new LegendItem { Text = legendItem.Item1, Color = legendItemcolor });
+                    SolidColorBrush legendItemColor = new SolidColorBrush(ColorHelper.FromColor(legendItem.Item2));
+                    legendItemColor.Freeze();
+                    legendItems.Add(new LegendItem { Text = legendItem.Item1, Color = legendItemColor });
                 }
             }
             if(legend.IsInsideDiagram) {

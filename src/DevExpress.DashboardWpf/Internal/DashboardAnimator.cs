@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 
 namespace DevExpress.DashboardWpf.Internal {
     public class DashboardAnimator {
-        const string TranslateName = "DashboardTranslateName";
+        const string ScaleTransformName = "DashboardTranslateName";
 
         public Storyboard GetMaximizeItemAnimation(DashboardControl control, string itemName, Duration duration, bool isMaximize) {
             LayoutItemProviderService service = (LayoutItemProviderService)control.DashboardViewModel.GetItemModel(itemName).GetItemProviderService();
@@ -17,7 +17,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 return null;
             }
             FrameworkElement element = service.AssociatedObject as FrameworkElement;
-            FrameworkElement rootElement = ((DockLayoutManager)control.GetLayoutManager()).LayoutRoot;
+            FrameworkElement rootElement = control.GetLayoutManager().LayoutRoot;
             FrameworkElement animatedElement = control.GetFullscreenLayoutManager();
             ScaleTransform transform = GetScaleTransform(control, animatedElement);
             if (transform == null) return null;
@@ -49,8 +49,8 @@ namespace DevExpress.DashboardWpf.Internal {
 
             Storyboard.SetTargetProperty(scaleXAnimation, new PropertyPath(ScaleTransform.ScaleXProperty));
             Storyboard.SetTargetProperty(scaleYAnimation, new PropertyPath(ScaleTransform.ScaleYProperty));
-            Storyboard.SetTargetName(scaleXAnimation, TranslateName);
-            Storyboard.SetTargetName(scaleYAnimation, TranslateName);
+            Storyboard.SetTargetName(scaleXAnimation, ScaleTransformName);
+            Storyboard.SetTargetName(scaleYAnimation, ScaleTransformName);
             return storyboard;
         }
 
@@ -61,9 +61,9 @@ namespace DevExpress.DashboardWpf.Internal {
                 nameScope = new NameScope();
                 NameScope.SetNameScope(control, nameScope);
             }
-            if (nameScope.FindName(TranslateName) != null)
-                nameScope.UnregisterName(TranslateName);
-            control.RegisterName(TranslateName, transform);
+            if (nameScope.FindName(ScaleTransformName) != null)
+                nameScope.UnregisterName(ScaleTransformName);
+            control.RegisterName(ScaleTransformName, transform);
             animatedElement.RenderTransform = transform;
             return transform;
         }

@@ -80,17 +80,17 @@ namespace DevExpress.DashboardWpf.Internal {
         }
         bool MasterItemHasSelection(string itemName, string masterItemName) {
             List<string> itemNames = dashboard.Items.Select(i => i.ComponentName).ToList();
-            Func<List<string>, bool> ItemNamesIsIndex = (itemNames0) => itemNames0.IndexOf(itemName) > itemNames0.IndexOf(masterItemName);
+            Func<List<string>, bool> isItemAfterMasterItem = (names) => names.IndexOf(itemName) > names.IndexOf(masterItemName);
             if(itemProvider.GetMasterItem(masterItemName).HasSelection) {
                 if(itemProvider.GetItem(itemName).HasSelection) {
-                    return ItemNamesIsIndex(itemNames);
+                    return isItemAfterMasterItem(itemNames);
                 }
                 return true;
             } else {
                 if(itemProvider.GetItem(itemName).HasSelection) {
                     return false;
                 }
-                return ItemNamesIsIndex(itemNames);
+                return isItemAfterMasterItem(itemNames);
             }
         }
         void OnItemChanged(object sender, ViewModelChangeEventArgs e) {

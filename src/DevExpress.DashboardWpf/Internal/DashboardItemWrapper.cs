@@ -36,7 +36,7 @@ namespace DevExpress.DashboardWpf.Internal {
 						Tag = this,
 						Style = control.SelectStyle(ViewModel, ViewModel.DashboardViewModel.DashboardControl),
 						Orientation = orientation,
-						DataContext = itemViewModel == null ? (ILayoutItemViewModel)ViewModel : itemViewModel.ActualItemViewModelXpf
+						DataContext = itemViewModel == null ? ViewModel : itemViewModel.ActualItemViewModelXpf
 					};
 					group.Add(newGroup);
 					SetWeight(group.Orientation, node.Weight);

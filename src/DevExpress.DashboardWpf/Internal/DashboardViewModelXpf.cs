@@ -214,7 +214,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		internal virtual bool GetItemShowCaption(bool showCaption, string itemName) {
 			BaseDashboardItemViewModelXpf item = GetItemModel(itemName);
-			BaseDashboardItemViewModelXpf page = item != null ? GetItemModel(item.GetParentPageViewModel()) : null;
+			BaseDashboardItemViewModelXpf page = item != null ? GetItemModel(item.GetParentPageName()) : null;
 			if(page != null && page != item && page.ShowChildItemAsParent && page.ActualItemViewModelXpf == item)
 				return false;
 			return showCaption;

@@ -131,14 +131,14 @@ namespace DevExpress.DashboardWpf.Internal {
 			return new GaugeData(kpiData.Title, kpiData.SelectionData, kpiData.DeltaValues);
 		}
 		GaugeModel CreateGaugeModel(GaugeViewModel gaugeViewModel, GaugeData gaugeData, DashboardCommon.Viewer.GaugeRangeModel rangeModel) {
-			float? tareget = null;
+			float? target = null;
 			DashboardCommon.IndicatorType indicator = DashboardCommon.IndicatorType.None;
 			bool isGood = true;
 			string valueTextForGauge = gaugeData.ValueText;
 			float gaugeValue = Convert.ToSingle(gaugeData.Value);
 			if (!gaugeData.SingleValue) {
 				gaugeValue = Convert.ToSingle(gaugeData.ActualValue);
-				tareget = Convert.ToSingle(gaugeData.TargetValue);
+				target = Convert.ToSingle(gaugeData.TargetValue);
 				indicator = gaugeData.IndicatorType;
 				isGood = gaugeData.IsGood;
 			}
@@ -147,9 +147,9 @@ namespace DevExpress.DashboardWpf.Internal {
 			if (ViewModel.ShowGaugeCaptions) {
 				seriesLabels = new string[] { gaugeData.Title };
 				if (selectionValues != null) {
-					ElementTitleFormatter etf = new ElementTitleFormatter(gaugeData.SelectionCaptions);
-					string mainTitle = etf.MainTitle;
-					string subTitle = etf.SubTitle;
+					ElementTitleFormatter titleFormatter = new ElementTitleFormatter(gaugeData.SelectionCaptions);
+					string mainTitle = titleFormatter.MainTitle;
+					string subTitle = titleFormatter.SubTitle;
 					seriesLabels = string.IsNullOrEmpty(subTitle) ? new string[] { mainTitle } : new string[] { mainTitle, subTitle };
 				}
 			}
@@ -158,7 +158,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			NumericFormatter formatter = null;
 			if (format != null) formatter = NumericFormatter.CreateInstance(NumericFormatViewModelGenerator.UpdateUnit(gaugeViewModel.ScaleFormat, rangeModel.MinRangeValue, rangeModel.MaxRangeValue));
 			else formatter = NumericFormatter.CreateInstance(System.Threading.Thread.CurrentThread.CurrentCulture, rangeModel.MinRangeValue, rangeModel.MaxRangeValue);
-			var gaugeModel = new GaugeModel(labels, seriesLabels, gaugeValue, tareget, rangeModel, selectionValues, indicator, isGood, System.Drawing.Color.Transparent, gaugeViewModel.ID, formatter);
+			var gaugeModel = new GaugeModel(labels, seriesLabels, gaugeValue, target, rangeModel, selectionValues, indicator, isGood, System.Drawing.Color.Transparent, gaugeViewModel.ID, formatter);
 			return gaugeModel;
 		}
 		public override IList<string> GetPdfProperties() {

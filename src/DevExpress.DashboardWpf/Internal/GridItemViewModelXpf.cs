@@ -300,9 +300,9 @@ namespace DevExpress.DashboardWpf.Internal {
             if (data != null)
             {
                 MultiDimensionalData mdData = data.MdData;
-                GridSummaryItem gsi = (GridSummaryItem)args.Item;
-                var sDataId = gsi.Tag.ToString();
-                var val = mdData.GetValue(sDataId);
+                GridSummaryItem summaryItem = (GridSummaryItem)args.Item;
+                var dataId = summaryItem.Tag.ToString();
+                var val = mdData.GetValue(dataId);
                 string text = val.DisplayText;
                 args.TotalValue = text;
                 args.TotalValueReady = true;
@@ -382,14 +382,14 @@ namespace DevExpress.DashboardWpf.Internal {
 
         }
 
-        IList GetValues(int rowHandle)
+        IList GetValues(int listIndex)
         {
             if (dataSource == null || dataSource.Count <= 0)
             {
                 return null;
             }
 
-            AxisPoint axisPoint = (AxisPoint)dataSource[rowHandle];
+            AxisPoint axisPoint = (AxisPoint)dataSource[listIndex];
             var outerHierarchyId = this.InteractivityController.GetActualDimensionId();
 
             AxisPoint result = outerHierarchyId == null ? axisPoint : AxisPoint.GetParent(axisPoint, outerHierarchyId);
@@ -425,8 +425,8 @@ namespace DevExpress.DashboardWpf.Internal {
         }
 
         public void OnNavigate(HyperlinkEditRequestNavigationEventArgs args, int rowIndex) {
-            EditGridCellData card = (EditGridCellData)((HyperlinkEdit)args.OriginalSource).DataContext;
-            GridColumnViewModelXpf column = (GridColumnViewModelXpf)((GridColumnData)card).Column.DataContext;
+            EditGridCellData cellData = (EditGridCellData)((HyperlinkEdit)args.OriginalSource).DataContext;
+            GridColumnViewModelXpf column = (GridColumnViewModelXpf)((GridColumnData)cellData).Column.DataContext;
             PropertyDescriptor descriptor = dataSource.Properties[column.HyperlinkUrlDataId];
             args.NavigationUrl = descriptor.GetValue(dataSource[rowIndex]).ToString();
         }
@@ -458,27 +458,26 @@ namespace DevExpress.DashboardWpf.Internal {
             base.PrepareClientState(state, service);
             GridControl gridControl = LayoutHelper.FindElementByType<GridControl>(service.FrameworkElement);
             state.GridActiveFilterString = gridControl.FilterString;
-            TableView grid = gridControl.View as TableView;
-            if (grid != null) { 
-                state.GridFilterPanelText = grid.FilterPanelText;
-                int rowIdentifier = grid.TopRowIndex;
+            TableView tableView = gridControl.View as TableView;
+            if (tableView != null) { 
+                state.GridFilterPanelText = tableView.FilterPanelText;
+                int topRowIndex = tableView.TopRowIndex;
                 string[] rowIdentificatorDataMembers = ViewModel.RowIdentificatorDataMembers;
                 object[] values = new object[rowIdentificatorDataMembers.Length];
                 for (int i = 0; i < values.Length; i++) {
-                    values[i] = gridControl.GetCellValue(gridControl.GetRowHandleByVisibleIndex(rowIdentifier), rowIdentificatorDataMembers[i]);
+                    values[i] = gridControl.GetCellValue(gridControl.GetRowHandleByVisibleIndex(topRowIndex), rowIdentificatorDataMembers[i]);
                 }
                 state.VScrollingState = new ScrollingState() { PositionListSourceRow = values };
                 WidthOptions options = new WidthOptions() { Mode = GridColumnWidthMode.Manual };
                 for (int i = 0; i < ViewModel.Columns.Count; ++i) {
-                    GridColumn column = grid.VisibleColumns[i];
+                    GridColumn column = tableView.VisibleColumns[i];
                     GridColumnViewModel columnViewModel = ViewModel.Columns[i];
-                    options.ColumnsOptions.Add(new ColumnWidthOptions() { WidthType = columnViewModel.WidthType, ActualIndex = columnViewModel.ActualIndex, Weight = (column.ActualWidth / grid.ActualWidth), FixedWidth = columnViewModel.FixedWidth });
+                    options.ColumnsOptions.Add(new ColumnWidthOptions() { WidthType = columnViewModel.WidthType, ActualIndex = columnViewModel.ActualIndex, Weight = (column.ActualWidth / tableView.ActualWidth), FixedWidth = columnViewModel.FixedWidth });
                 }
                 state.SpecificState = new Dictionary<string, object>() { { "ColumnsWidthOptionsState", options } };
-                GridColumn firstColumn = grid.VisibleColumns.FirstOrDefault();
+                GridColumn firstColumn = tableView.VisibleColumns.FirstOrDefault();
                 if (firstColumn != null) {
-                    object[] values1 = new object[] { firstColumn.VisibleIndex };
-                    state.HScrollingState = new ScrollingState() { PositionListSourceRow = values1 };
+                    state.HScrollingState = new ScrollingState() { PositionListSourceRow = new object[] { firstColumn.VisibleIndex } };
                 }
             }
             Dictionary<string, ColumnSortOrder> sortInfo = new Dictionary<string, ColumnSortOrder>();

@@ -12,7 +12,7 @@ using DevExpress.DashboardCommon.Native;
 namespace DevExpress.DashboardWpf.Internal {
 	public abstract class InteractivityBehavior {
 		#region static
-		static int Contains(IList<AxisPointTuple> tupleList, AxisPointTuple tuple) {
+		static int IndexOf(IList<AxisPointTuple> tupleList, AxisPointTuple tuple) {
 			for(int i = 0; i < tupleList.Count; i ++) {
 				if(tupleList[i].Equals(tuple))
 					return i;
@@ -190,7 +190,7 @@ namespace DevExpress.DashboardWpf.Internal {
 			PerformMasterFilter(false);
 		}
 		protected void SetDefaultMasterFilterValue(AxisPointTuple axisPointTuple) {
-			if(Contains(masterFilterValues, axisPointTuple) == -1) {
+			if(IndexOf(masterFilterValues, axisPointTuple) == -1) {
 				masterFilterValues.Clear();
 				masterFilterValues.Add(axisPointTuple);
 				UpdateMasterFilterState();
@@ -199,7 +199,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		void SetMasterFilterValues(IList<AxisPointTuple> axisPointTuples) {
 			foreach(AxisPointTuple tuple in axisPointTuples) {
-				int tupleIndex = Contains(masterFilterValues, tuple);
+				int tupleIndex = IndexOf(masterFilterValues, tuple);
 				if(tupleIndex == -1)
 					masterFilterValues.Add(tuple);
 				else
@@ -223,7 +223,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		public void DrillDown(AxisPointTuple axisPointTuple, bool forceUpdate = true) {
 			if(CanDrillDown()) {
-				int tupleIndex = Contains(drillDownValues, axisPointTuple);
+				int tupleIndex = IndexOf(drillDownValues, axisPointTuple);
 				if(tupleIndex == -1) {
 					ClearMasterFilterValues();
 					drillDownValues.Add(axisPointTuple);

@@ -27,7 +27,7 @@ using DevExpress.XtraPrinting.UI;
 #region INTERNAL
 namespace DevExpress.DashboardWpf.Internal {
     public class ChartColorXPFPropertyDescriptor : ReadOnlyPropertyDescriptor {
-        public ChartColorXPFPropertyDescriptor(ChartMultiDimensionalDataSourceBase data) : base("XPFColor") {
+        public ChartColorXPFPropertyDescriptor(ChartMultiDimensionalDataSourceBase data) : base(ColorMember) {
             this.data = data;
         }
         public override Type PropertyType { get { return typeof(Color); } }
@@ -164,9 +164,9 @@ namespace DevExpress.DashboardWpf.Internal {
         public IEnumerator GetEnumerator() {
             return null;
         }
-        public object GetPropertyValue(int value, int index) {
-            var name = _columns[index];
-            return _dataSource.Properties[name].GetValue(_dataSource[value]);
+        public object GetPropertyValue(int rowIndex, int columnIndex) {
+            var name = _columns[columnIndex];
+            return _dataSource.Properties[name].GetValue(_dataSource[rowIndex]);
         }
         public int IndexOf(object value) {
             throw new NotImplementedException();

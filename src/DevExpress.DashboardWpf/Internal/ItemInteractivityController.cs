@@ -15,13 +15,13 @@ namespace DevExpress.DashboardWpf.Internal {
 			this.targetAxis = targetAxis;
 			IInteractivitySession session = InteractivityManager.CreateSession(dataDashboardItem, false);
 			drillDownController = session != null ? session.DrillDownController : null;
-			dataDashboardItem.RequestDrillDownParameters += new DevExpress.Data.Utils.WeakEventHandler<ItemInteractivityController, RequestDrillDownParametersEventArgs, EventHandler<RequestDrillDownParametersEventArgs>>(this, (controller, o, args) => controller.OnRequestDrillDownParametersEventArgs(o, args), (weakEvent, o) => ((DataDashboardItem)o).RequestDrillDownParameters -= weakEvent.Handler, weakEvent => weakEvent.OnEvent).Handler;
-			dataDashboardItem.RequestDrillDownController += new DevExpress.Data.Utils.WeakEventHandler<ItemInteractivityController, RequestDrillDownControllerEventArgs, EventHandler<RequestDrillDownControllerEventArgs>>(this, (controller, o, args) => controller.OnRequestDrillDownControllerEventArgs(o, args), (weakEvent, o) => ((DataDashboardItem)o).RequestDrillDownController -= weakEvent.Handler, weakEvent => weakEvent.OnEvent).Handler;
+			dataDashboardItem.RequestDrillDownParameters += new DevExpress.Data.Utils.WeakEventHandler<ItemInteractivityController, RequestDrillDownParametersEventArgs, EventHandler<RequestDrillDownParametersEventArgs>>(this, (controller, o, args) => controller.OnRequestDrillDownParameters(o, args), (weakEvent, o) => ((DataDashboardItem)o).RequestDrillDownParameters -= weakEvent.Handler, weakEvent => weakEvent.OnEvent).Handler;
+			dataDashboardItem.RequestDrillDownController += new DevExpress.Data.Utils.WeakEventHandler<ItemInteractivityController, RequestDrillDownControllerEventArgs, EventHandler<RequestDrillDownControllerEventArgs>>(this, (controller, o, args) => controller.OnRequestDrillDownController(o, args), (weakEvent, o) => ((DataDashboardItem)o).RequestDrillDownController -= weakEvent.Handler, weakEvent => weakEvent.OnEvent).Handler;
 		}
-		protected virtual void OnRequestDrillDownParametersEventArgs(object sender, RequestDrillDownParametersEventArgs args) {
+		protected virtual void OnRequestDrillDownParameters(object sender, RequestDrillDownParametersEventArgs args) {
 			args.Parameters = (IDrillDownParameters)DrillDownController;
 		}
-		protected virtual void OnRequestDrillDownControllerEventArgs(object sender, RequestDrillDownControllerEventArgs args) {
+		protected virtual void OnRequestDrillDownController(object sender, RequestDrillDownControllerEventArgs args) {
 			args.Controller = DrillDownController;
 		}
 		public override Dictionary<string, IList> GetDrillDownState() {

@@ -91,9 +91,9 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		protected override void SetSelection(List<AxisPointTuple> values) {
 			base.SetSelection(values);
-			List<AxisPoint> indexTuple = values.Select(p => p.AxisPoints[0]).ToList();
+			List<AxisPoint> selectedAxisPoints = values.Select(p => p.AxisPoints[0]).ToList();
 			foreach(IKpiInteractivityElement element in ItemsSource)
-				element.IsSelected = indexTuple.Contains(element.AxisPoint);
+				element.IsSelected = selectedAxisPoints.Contains(element.AxisPoint);
 		}
 		protected abstract IEnumerable GetDataSource(DashboardItemDataInfo dataInfo);
 		readonly List<IKpiInteractivityElement> highlighted = new List<IKpiInteractivityElement>();

@@ -40,7 +40,7 @@ namespace DevExpress.DashboardWpf.Internal {
         const double DefaultZoom = 1.0;
 
         readonly MapColorizerViewModelXpf colorizer;
-        double clientHeigth;
+        double clientHeight;
         XpfMapViewport clientViewport;
         double clientWidth;
         MapControl mapControl;
@@ -149,10 +149,10 @@ namespace DevExpress.DashboardWpf.Internal {
         {
             SizeChangedEventArgs e = args.Cast<SizeChangedEventArgs>();
             this.clientWidth = e.NewSize.Width;
-            this.clientHeigth = e.NewSize.Height;
-            bool isInizializationSizeChanged = mapControl == null;
+            this.clientHeight = e.NewSize.Height;
+            bool isInitializationSizeChanged = mapControl == null;
             this.mapControl = (MapControl)args.Sender;
-            if (isInizializationSizeChanged && clientViewport == null)
+            if (isInitializationSizeChanged && clientViewport == null)
             {
                 if (CenterPoint == null && ZoomLevel == DefaultZoom)
                 {
@@ -169,7 +169,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 {
                     CenterPoint = clientViewport.Center;
                     ZoomLevel = DevExpress.Map.Native.ZoomToRegionHelper.CalculateZoomLevel(clientViewport.TopLeft, clientViewport.BottomRight,
-                        ZoomLevel, clientViewport.Center, new DevExpress.Map.Native.MapSizeCore(clientWidth, clientHeigth), 0);
+                        ZoomLevel, clientViewport.Center, new DevExpress.Map.Native.MapSizeCore(clientWidth, clientHeight), 0);
                 } else {
                     SetInitialViewport();
                 }
@@ -589,12 +589,12 @@ namespace DevExpress.DashboardWpf.Internal {
 
         void UpdateTitleOptions()
         {
-            string titleAtribute = GetShapeTitleAttributeName(this.ViewModel);
+            string titleAttribute = GetShapeTitleAttributeName(this.ViewModel);
             DashboardsLayerViewModel.ShapeTitlesPattern = null;
-            if (titleAtribute != null)
+            if (titleAttribute != null)
             {
                 DashboardsLayerViewModel.ShapeTitlesVisibility = VisibilityMode.Visible;
-                DashboardsLayerViewModel.ShapeTitlesPattern = "{" + titleAtribute + "}";
+                DashboardsLayerViewModel.ShapeTitlesPattern = "{" + titleAttribute + "}";
             }
             else
             {
@@ -649,16 +649,16 @@ namespace DevExpress.DashboardWpf.Internal {
                 }
             }
             if (this.ViewModel is GeoPointMapDashboardItemViewModelBase) {
-                IEnumerable<GeoPointDataXpf> clusteredBubblesSelection = (this.GeoPointLayerViewModel.GeoPoints == null) ? new GeoPointDataXpf[] { } :
+                IEnumerable<GeoPointDataXpf> geoPointsSelection = (this.GeoPointLayerViewModel.GeoPoints == null) ? new GeoPointDataXpf[] { } :
                     this.GeoPointLayerViewModel.GeoPoints.Where(geoPoint => values.Select(tuple => tuple.AxisPoints[0]).Any(axisPoint =>
                     object.Equals(axisPoint.UniqueValue, geoPoint.LongitudeSelection) && object.Equals(axisPoint.Parent.UniqueValue, geoPoint.LatitudeSelection)));
-                foreach (GeoPointDataXpf geoPoint in clusteredBubblesSelection) {
+                foreach (GeoPointDataXpf geoPoint in geoPointsSelection) {
                     this.GeoPointLayerViewModel.GeoPointSelection.Add(geoPoint);
                 }
-                IEnumerable<GeoPointDataXpf> clusteredBubblesClusteredSelection = (this.ClusteredGeoPointLayerViewModel.ClusteredGeoPoints == null) ? new GeoPointDataXpf[] { } :
+                IEnumerable<GeoPointDataXpf> clusteredGeoPointsSelection = (this.ClusteredGeoPointLayerViewModel.ClusteredGeoPoints == null) ? new GeoPointDataXpf[] { } :
                     this.ClusteredGeoPointLayerViewModel.ClusteredGeoPoints.Where(geoPoint => values.Select(tuple => tuple.AxisPoints[0]).Any(axisPoint =>
                     object.Equals(axisPoint.UniqueValue, geoPoint.LongitudeSelection) && object.Equals(axisPoint.Parent.UniqueValue, geoPoint.LatitudeSelection)));
-                foreach (GeoPointDataXpf geoPoint in clusteredBubblesClusteredSelection) {
+                foreach (GeoPointDataXpf geoPoint in clusteredGeoPointsSelection) {
                     this.ClusteredGeoPointLayerViewModel.GeoPointClusteredSelection.Add(geoPoint);
                 }
                 IEnumerable<DashboardMapBubble> bubblesSelection = (BubbleLayerViewModel.Bubbles == null) ? new DashboardMapBubble[] { } :
@@ -667,17 +667,17 @@ namespace DevExpress.DashboardWpf.Internal {
                 foreach (DashboardMapBubble geoPoint in bubblesSelection) {
                     this.BubbleLayerViewModel.BubblesSelection.Add(geoPoint);
                 }
-                IEnumerable<DashboardMapPieSegment> piesSelection1 = (this.PieLayerViewModel.PieSegmentData == null) ? new DashboardMapPieSegment[] { } :
+                IEnumerable<DashboardMapPieSegment> pieSegmentsSelection = (this.PieLayerViewModel.PieSegmentData == null) ? new DashboardMapPieSegment[] { } :
                     this.PieLayerViewModel.PieSegmentData.Where(geoPoint => values.Select(tuple => tuple.AxisPoints[0]).Any(axisPoint =>
                     object.Equals(axisPoint.UniqueValue, geoPoint.LongitudeSelection) && object.Equals(axisPoint.Parent.UniqueValue, geoPoint.LatitudeSelection)));
-                foreach (DashboardMapPieSegment geoPoint in piesSelection1)
+                foreach (DashboardMapPieSegment geoPoint in pieSegmentsSelection)
                 {
                     this.PieLayerViewModel.PieSelection.Add(geoPoint);
                 }
-                IEnumerable<MapPie> piesSelection2 = (this.PieLayerViewModel.PieData == null) ? new MapPie[] { } :
+                IEnumerable<MapPie> mapPiesSelection = (this.PieLayerViewModel.PieData == null) ? new MapPie[] { } :
                     this.PieLayerViewModel.PieData.Where(geoPoint => values.Select(tuple => tuple.AxisPoints[0]).Any(axisPoint =>
                     object.Equals(axisPoint.UniqueValue, ((IList)geoPoint.Attributes["LongitudeSelection"].Value)[0]) && object.Equals(axisPoint.Parent.UniqueValue, ((IList)geoPoint.Attributes["LatitudeSelection"].Value)[0])));
-                foreach (MapPie geoPoint in piesSelection2)
+                foreach (MapPie geoPoint in mapPiesSelection)
                 {
                     this.PieLayerViewModel.PieSelection.Add(geoPoint);
                 }
@@ -697,7 +697,7 @@ namespace DevExpress.DashboardWpf.Internal {
             GeoPoint centerPoint = new GeoPoint(viewport.CenterPointLatitude, viewport.CenterPointLongitude);
             this.CenterPoint = centerPoint;
             double zoomLevel = DevExpress.Map.Native.ZoomToRegionHelper.CalculateZoomLevel(new GeoPoint(viewport.TopLatitude, viewport.LeftLongitude),
-                new GeoPoint(viewport.BottomLatitude, viewport.RightLongitude), ZoomLevel, centerPoint, new DevExpress.Map.Native.MapSizeCore(clientWidth, clientHeigth), 0);
+                new GeoPoint(viewport.BottomLatitude, viewport.RightLongitude), ZoomLevel, centerPoint, new DevExpress.Map.Native.MapSizeCore(clientWidth, clientHeight), 0);
             if (viewport.CreateViewerPaddings) {
                 zoomLevel -= ZoomPadding;
             }
@@ -780,7 +780,7 @@ namespace DevExpress.DashboardWpf.Internal {
         List<DashboardMapPieSegment> CreatePieSegments(PieMapDashboardItemViewModel viewModel, MultiDimensionalData mdData)
         {
             PieMapMultiDimensionalDataSource pieRecords = (PieMapMultiDimensionalDataSource)new GeoPointMapViewerDataController(viewModel, mdData).GetDataSource();
-            Dictionary<object, int> argumentIndicies = new Dictionary<object, int>();
+            Dictionary<object, int> argumentIndices = new Dictionary<object, int>();
             List<DashboardMapPieSegment> pieFills = new List<DashboardMapPieSegment>();
             int colorIndex = 0;
             for (int k = 0; k < pieRecords.Count; k++) {
@@ -789,10 +789,10 @@ namespace DevExpress.DashboardWpf.Internal {
                     pieFill.Fill(viewModel, pieRecords, k);
                     object argument = pieFill.Argument.Value;
                     int colorArgumentIndex;
-                    if (argumentIndicies.TryGetValue(argument, out colorArgumentIndex)) {
+                    if (argumentIndices.TryGetValue(argument, out colorArgumentIndex)) {
                         pieFill.SetPieArgumentIndex(colorArgumentIndex);
                     } else {
-                        argumentIndicies.Add(argument, colorIndex);
+                        argumentIndices.Add(argument, colorIndex);
                         pieFill.SetPieArgumentIndex(colorIndex);
                         colorIndex++;
                     }
@@ -1011,7 +1011,7 @@ namespace DevExpress.DashboardWpf.Internal {
             var geoPointViewModel = this.ViewModel as GeoPointMapDashboardItemViewModelBase;
             if (geoPointViewModel != null && geoPointViewModel.EnableClustering)
             {
-                info = new MapClusterizationRequestInfo { ClientSize = new System.Drawing.Size(Convert.ToInt32(clientWidth), Convert.ToInt32(clientHeigth)) };
+                info = new MapClusterizationRequestInfo { ClientSize = new System.Drawing.Size(Convert.ToInt32(clientWidth), Convert.ToInt32(clientHeight)) };
                 info.Viewport = GetViewportState();
             }
             return info;
@@ -1192,7 +1192,7 @@ namespace DevExpress.DashboardWpf.Internal {
 
         MapPath PrepareMapPath(MapShapePath shapePath)
         {
-            MapPathGeometry geomentry = new MapPathGeometry();
+            MapPathGeometry pathGeometry = new MapPathGeometry();
             foreach (ShapePathSegment segment in shapePath.Segments)
             {
                 MapPathFigure figure = new MapPathFigure();
@@ -1205,7 +1205,7 @@ namespace DevExpress.DashboardWpf.Internal {
                 }
                 figure.StartPoint = line.Points[0];
                 figure.Segments.Add(line);
-                geomentry.Figures.Add(figure);
+                pathGeometry.Figures.Add(figure);
                 foreach (MapInnerBoundary segmentBoundary in segment.Boundaries)
                 {
                     MapPathFigure boundaryFigure = new MapPathFigure();
@@ -1218,10 +1218,10 @@ namespace DevExpress.DashboardWpf.Internal {
                     }
                     boundaryFigure.StartPoint = boundaryLine.Points[0];
                     boundaryFigure.Segments.Add(boundaryLine);
-                    geomentry.Figures.Add(boundaryFigure);
+                    pathGeometry.Figures.Add(boundaryFigure);
                 }
             }
-            return new MapPath() { Data = geomentry };
+            return new MapPath() { Data = pathGeometry };
         }
 
         void PreparePies(PieMapDashboardItemViewModel viewModel, MultiDimensionalData data) 

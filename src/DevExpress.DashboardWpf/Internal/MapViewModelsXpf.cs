@@ -169,9 +169,9 @@ namespace DevExpress.DashboardWpf.Internal {
 		IEnumerable<Color> PrepareChoroplethColorizerColors(MapColorizerViewModel colorizerViewModel, List<double> rangeStops) {
 			List<Color> colors = colorizerViewModel.Colors != null ? colorizerViewModel.Colors.Select(model => Color.FromRgb(model.R, model.G, model.B)).ToList() : GradientColors.ToList();
 			if(rangeStops != null) {
-				int rangeSopsCount = rangeStops.Count;
-				if(colors.Count > rangeSopsCount) {
-					colors.RemoveRange(rangeSopsCount, colors.Count - rangeSopsCount);
+				int rangeStopsCount = rangeStops.Count;
+				if(colors.Count > rangeStopsCount) {
+					colors.RemoveRange(rangeStopsCount, colors.Count - rangeStopsCount);
 				}
 			}
 			return colors;

@@ -125,10 +125,10 @@ namespace DevExpress.DashboardWpf.Internal {
 		}
 		ParameterViewModel CreateParameterViewModel(DashboardParameterViewModel x) {
             ParameterViewModel result = ViewModelSource.Create(() => new ParameterViewModel(this, x));
-			result.PropertyChanged += ViewModel_PropertyChanged;
+			result.PropertyChanged += OnParameterPropertyChanged;
 			return result;
 		}
-		void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e) {
+		void OnParameterPropertyChanged(object sender, PropertyChangedEventArgs e) {
 			CommandManager.InvalidateRequerySuggested();
 		}
 	}

@@ -305,12 +305,12 @@ namespace DevExpress.DashboardWpf.Internal {
 			Initialize(PrintPreviewOptions, InitialTitle, ItemType);
 		}
 		public bool CanReset() {
-			ICustomTypeDescriptor model = Create(PrintPreviewOptions);
+			ICustomTypeDescriptor initialModel = Create(PrintPreviewOptions);
 			ICustomTypeDescriptor actualModel = this;
 			PropertyDescriptorCollection properties = actualModel.GetProperties(new Attribute[0]);
-			PropertyDescriptorCollection actualProperties = model.GetProperties(new Attribute[0]);
+			PropertyDescriptorCollection initialProperties = initialModel.GetProperties(new Attribute[0]);
 			foreach(PropertyDescriptor property in properties)
-				if(!Equals(property.GetValue(this), actualProperties[property.Name].GetValue(model)))
+				if(!Equals(property.GetValue(this), initialProperties[property.Name].GetValue(initialModel)))
 					return true;
 			return false;
 		}

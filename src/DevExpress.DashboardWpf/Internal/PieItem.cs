@@ -43,15 +43,15 @@ namespace DevExpress.DashboardWpf.Internal {
 			Owner.OnToolTipOpening(args);
 		}
 		public object CreatePieItemMouseEventArgs(EventToCommandEventArgs args) {
-			ChartControl chart1 = LayoutTreeHelper.GetVisualChildren((FrameworkElement)args.Sender).OfType<ChartControl>().FirstOrDefault();
-			PiePointItem pie = null;
+			ChartControl chart = LayoutTreeHelper.GetVisualChildren((FrameworkElement)args.Sender).OfType<ChartControl>().FirstOrDefault();
+			PiePointItem piePoint = null;
 			var original = args.Cast<MouseEventArgs>();
-			if(chart1 != null) {
-				Point point = original.GetPosition(chart1);
-				SeriesPoint point1 = chart1.CalcHitInfo(point).SeriesPoint;
-				pie = point1.With(x => x.Tag as PiePointItem);
+			if(chart != null) {
+				Point point = original.GetPosition(chart);
+				SeriesPoint seriesPoint = chart.CalcHitInfo(point).SeriesPoint;
+				piePoint = seriesPoint.With(x => x.Tag as PiePointItem);
 			}
-			return new PieItemMouseEventArgs(args.Sender, original) { Pie = this, PiePoint = pie };
+			return new PieItemMouseEventArgs(args.Sender, original) { Pie = this, PiePoint = piePoint };
 		}
 		public void UpdateMinWidth(string label, Control control) {
 			var width = MeasureWidth(label, control);

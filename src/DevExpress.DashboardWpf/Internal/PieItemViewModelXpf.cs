@@ -36,36 +36,36 @@ namespace DevExpress.DashboardWpf.Internal {
             PieDashboardItemViewModel viewModel = ViewModel;
             System.Globalization.CultureInfo cultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
             double seriesPointSum;
-            string argumentText = string.Empty;
+            string percentText = string.Empty;
             string valueText = string.Empty;
-            string formattedText = string.Empty;
+            string argumentText = string.Empty;
             if(!seriesCache.TryGetValue(series.Tag, out seriesPointSum))
                 return string.Empty;
             switch(valueType) {
                 case PieValueType.Argument:
                     return labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
                 case PieValueType.Percent:
-                    argumentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
-                    return argumentText;
+                    percentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
+                    return percentText;
                 case PieValueType.Value:
                     return labelController.GetSeriesPointDisplayTexts(series, seriesPoint)[0];
                 case PieValueType.ValueAndPercent:
                     valueText = labelController.GetSeriesPointDisplayTexts(series, seriesPoint)[0];
-                    argumentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
-                    return string.Format(GetToolTipPattern(valueType), valueText, argumentText);
+                    percentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
+                    return string.Format(GetToolTipPattern(valueType), valueText, percentText);
                 case PieValueType.ArgumentAndPercent:
-                    formattedText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
-                    argumentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
-                    return string.Format(GetToolTipPattern(valueType), formattedText, argumentText);
+                    argumentText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
+                    percentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
+                    return string.Format(GetToolTipPattern(valueType), argumentText, percentText);
                 case PieValueType.ArgumentAndValue:
-                    formattedText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
+                    argumentText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
                     valueText = labelController.GetSeriesPointDisplayTexts(series, seriesPoint)[0];
-                    return string.Format(GetToolTipPattern(valueType), formattedText, valueText);
+                    return string.Format(GetToolTipPattern(valueType), argumentText, valueText);
                 case PieValueType.ArgumentValueAndPercent:
-                    formattedText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
+                    argumentText = labelController.GetSeriesPointArgumentText(seriesPoint.Tag, ", ");
                     valueText = labelController.GetSeriesPointDisplayTexts(series, seriesPoint)[0];
-                    argumentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
-                    return string.Format(GetToolTipPattern(valueType), formattedText, valueText, argumentText);
+                    percentText = NumericFormatter.CreateInstance(cultureInfo, viewModel.PercentFormatViewModel).Format(seriesPoint.Value / seriesPointSum);
+                    return string.Format(GetToolTipPattern(valueType), argumentText, valueText, percentText);
                 default:
                     return string.Empty;
             }
@@ -119,7 +119,7 @@ namespace DevExpress.DashboardWpf.Internal {
         protected readonly ChartSeriesConfiguratorCache configuratorCache = new ChartSeriesConfiguratorCache();
         readonly Dictionary<AxisPoint, List<PieItem>> pieCache = new Dictionary<AxisPoint, List<PieItem>>();
         readonly Dictionary<object, IList<PiePointItem>> pointsCache = new Dictionary<object, IList<PiePointItem>>();
-        readonly Dictionary<PieItem, Dictionary<object, PiePointItem>> pointPointCache = new Dictionary<PieItem, Dictionary<object, PiePointItem>>();
+        readonly Dictionary<PieItem, Dictionary<object, PiePointItem>> piePointsCache = new Dictionary<PieItem, Dictionary<object, PiePointItem>>();
         readonly List<IKpiInteractivityElement> selected = new List<IKpiInteractivityElement>();
         readonly Dictionary<object, double> seriesCache = new Dictionary<object, double>();
         public PieItemViewModelXpf(object parent, string itemName, DashboardItem dashboardItem) : base(parent, itemName) {
@@ -147,7 +147,7 @@ namespace DevExpress.DashboardWpf.Internal {
         public object GetPiePointItem(PieItem pie, object obj) {
             PiePointItem result = null;
             Dictionary<object, PiePointItem> dictionary = null;
-            if (pointPointCache.TryGetValue(pie, out dictionary))
+            if (piePointsCache.TryGetValue(pie, out dictionary))
                 dictionary.TryGetValue(obj, out result);
             return result;
         }
@@ -204,7 +204,7 @@ namespace DevExpress.DashboardWpf.Internal {
         }
         protected override IEnumerable GetDataSource(DashboardItemDataInfo dataInfo) {
             pieCache.Clear();
-            pointPointCache.Clear();
+            piePointsCache.Clear();
             pointsCache.Clear();
             var pieItems = new List<IKpiInteractivityElement>();
             if(dataInfo.MDData == null || ViewModel.ValueDataMembers.Length == 0)
@@ -224,11 +224,11 @@ namespace DevExpress.DashboardWpf.Internal {
 
                     var dataSource = DataController.GetDataSourceXPF(series, null);
                     series.DataSource = new PieDataTypedList(pie, dataSource) { Owner = this };
-                    pointPointCache[pie] = new Dictionary<object, PiePointItem>();
+                    piePointsCache[pie] = new Dictionary<object, PiePointItem>();
                     for(int j = 0; j < dataSource.Count; j++) {
                         object axisPointTag = dataSource[j];
                         var pointItem = CreatePiePointItem(pie, axisPointTag, axisPoint);
-                        pointPointCache[pie][axisPointTag] = pointItem;
+                        piePointsCache[pie][axisPointTag] = pointItem;
                         if(!pointsCache.ContainsKey(axisPointTag))
                             pointsCache[axisPointTag] = new List<PiePointItem>();
                         pointsCache[axisPointTag].Add(pointItem);
@@ -262,7 +262,7 @@ namespace DevExpress.DashboardWpf.Internal {
                     break;
                 case ChartSelectionModeViewModel.ArgumentAndSeries:
                     if(argumentAxisPoint != null) {
-                        SetHighlighted(pointPointCache[pieItem][argumentAxisPoint], true);
+                        SetHighlighted(piePointsCache[pieItem][argumentAxisPoint], true);
                     }
                     break;
             }
@@ -297,7 +297,7 @@ namespace DevExpress.DashboardWpf.Internal {
                             PiePointItem pointItem = null;
                             Dictionary<object, PiePointItem> piePointItems = null;
                             foreach(PieItem pieItem in pieCache[seriesAxisPoint])
-                                if (pointPointCache.TryGetValue(pieItem, out piePointItems) &&
+                                if (piePointsCache.TryGetValue(pieItem, out piePointItems) &&
                                     piePointItems.TryGetValue(xAxisPoint, out pointItem)) {
                                     pointItem.IsSelected = true;
                                     selected.Add(pointItem);

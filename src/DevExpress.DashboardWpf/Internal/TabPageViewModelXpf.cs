@@ -30,8 +30,8 @@ namespace DevExpress.DashboardWpf.Internal {
 				itemsAffected.Add(singleItemInPage.ComponentName);
 			else {
 				itemsAffected.Add(DashboardItemName);
-				var group = dashboard.TabPages[DashboardItemName];
-				AddAffectedItems(itemsAffected, dashboard, group);
+				var tabPage = dashboard.TabPages[DashboardItemName];
+				AddAffectedItems(itemsAffected, dashboard, tabPage);
 			}
 			return itemsAffected;
 		}
@@ -40,7 +40,7 @@ namespace DevExpress.DashboardWpf.Internal {
 				return base.GetItemProviderService();
 			return ActualItemViewModelXpf.GetItemProviderService();
 		}
-		protected internal override string GetParentPageViewModel() {
+		protected internal override string GetParentPageName() {
 			return DashboardItemName;
 		}
 		protected override void PrepareClientState(ItemViewerClientState state, ILayoutItemProviderService service) {
