@@ -162,10 +162,10 @@ namespace DevExpress.Xpf.Dashboard.Themes {
         public DataTemplate StockSeriesTemplate { get; set; }
         public DataTemplate CandleStickTemplate { get; set; }
         public override DataTemplate SelectTemplate(object item, DependencyObject container) {
-            IChartSeriesItem chartItem = item as IChartSeriesItem;
+            IChartSeriesItem seriesItem = item as IChartSeriesItem;
             DashboardResourceProvider<ChartItemThemeKeyExtension, ChartItemThemeKeys> resourceProvider = GetResourceProvider(container as FrameworkElement);
-            if (chartItem == null) return null;
-            switch (chartItem.SeriesType) {
+            if (seriesItem == null) return null;
+            switch (seriesItem.SeriesType) {
                 case ChartSeriesType.Bar:
                     return resourceProvider.GetResource(ChartItemThemeKeys.BarSeriesTemplate,
                         () => BarSeriesTemplate, x => { BarSeriesTemplate = x; });                    

@@ -106,24 +106,24 @@ namespace DevExpress.DashboardWpf.Internal {
             rectangle = visual.TransformToAncestor(this).TransformBounds(rectangle);
 
             // The current viewport in content space
-            var childRect = new Rect(HorizontalOffset, VerticalOffset, ViewportWidth, ViewportHeight);
+            var viewportRect = new Rect(HorizontalOffset, VerticalOffset, ViewportWidth, ViewportHeight);
 
-            rectangle.X += childRect.X;
-            rectangle.Y += childRect.Y;
+            rectangle.X += viewportRect.X;
+            rectangle.Y += viewportRect.Y;
 
             // Compute the offset (how far to scroll)
-            childRect.X = ComputeScrollOffset(childRect.Left, childRect.Right, rectangle.Left, rectangle.Right);
-            childRect.Y = ComputeScrollOffset(childRect.Top, childRect.Bottom, rectangle.Top, rectangle.Bottom);
+            viewportRect.X = ComputeScrollOffset(viewportRect.Left, viewportRect.Right, rectangle.Left, rectangle.Right);
+            viewportRect.Y = ComputeScrollOffset(viewportRect.Top, viewportRect.Bottom, rectangle.Top, rectangle.Bottom);
 
-            SetHorizontalOffset(childRect.X);
-            SetVerticalOffset(childRect.Y);
+            SetHorizontalOffset(viewportRect.X);
+            SetVerticalOffset(viewportRect.Y);
 
             // Clip the rect to the new viewport.
-            rectangle.Intersect(childRect);
+            rectangle.Intersect(viewportRect);
 
             // Return the visible area relative to the viewport.
-            rectangle.X -= childRect.X;
-            rectangle.Y -= childRect.Y;
+            rectangle.X -= viewportRect.X;
+            rectangle.Y -= viewportRect.Y;
 
             return rectangle;
         }
@@ -188,8 +188,6 @@ namespace DevExpress.DashboardWpf.Internal {
                 var child = childrenList[i];
                 if (child == null) continue;
 
-                var generator = ItemContainerGenerator;
-                var childGeneratorPos = new GeneratorPosition(i, 0);
                 var itemIndex = ItemsControl.GetItemsOwner(this).ItemContainerGenerator.IndexFromContainer(child);
 
                 var cellBounds = ViewModel.Arranger.CalcCardBounds(itemIndex);
@@ -230,7 +228,6 @@ namespace DevExpress.DashboardWpf.Internal {
             while (((top <= VerticalOffset + constraint.Height + 2 * ViewModel.Arranger.ItemMargin.Height)
                 || (left <= HorizontalOffset + constraint.Width + 2 * ViewModel.Arranger.ItemMargin.Width))
                 && ItemsCount > 0) {
-                var lastIndex = ItemsCount - 1;
 
                 var firstVisibleIndex = GetFirstVisibleIndex(left, top);
                 if (ItemsCount <= firstVisibleIndex)

@@ -20,7 +20,7 @@ namespace DevExpress.DashboardWpf.Internal {
 		public void AddChild(DashboardItemWrapper child) {
 			children.Add(child);
 		}
-		public void CreateLayout(LayoutGroup group, DockLayoutManagerDashboardBehavior control) {
+		public void CreateLayout(LayoutGroup group, DockLayoutManagerDashboardBehavior behavior) {
 			IDashboardLayoutNode node = DashboardLayoutNode;
 			BaseDashboardItemViewModelXpf itemViewModel = ViewModel as BaseDashboardItemViewModelXpf;
 			if(group.Parent == null)
@@ -34,14 +34,14 @@ namespace DevExpress.DashboardWpf.Internal {
 						Name = node.DashboardItemName ?? GetInvisibleGroupName(group),
 						AllowExpand = false,
 						Tag = this,
-						Style = control.SelectStyle(ViewModel, ViewModel.DashboardViewModel.DashboardControl),
+						Style = behavior.SelectStyle(ViewModel, ViewModel.DashboardViewModel.DashboardControl),
 						Orientation = orientation,
 						DataContext = itemViewModel == null ? ViewModel : itemViewModel.ActualItemViewModelXpf
 					};
 					group.Add(newGroup);
 					SetWeight(group.Orientation, node.Weight);
 					foreach(DashboardItemWrapper child in Children)
-						child.CreateLayout(newGroup, control);
+						child.CreateLayout(newGroup, behavior);
 					break;
 				case DashboardLayoutNodeType.FloatPane:
 				default:
@@ -49,7 +49,7 @@ namespace DevExpress.DashboardWpf.Internal {
 					newItem.Name = node.DashboardItemName;
 					newItem.Content = itemViewModel.ActualItemViewModelXpf;
 					newItem.Tag = this;
-					newItem.Style = control.SelectStyle(ViewModel, itemViewModel.DashboardViewModel.DashboardControl);
+					newItem.Style = behavior.SelectStyle(ViewModel, itemViewModel.DashboardViewModel.DashboardControl);
 					if((ViewModel is IFixedElementViewModel) && group.Orientation == Orientation.Vertical) {
 						if(!ViewModel.IsItemHeightSet) ViewModel.ItemHeight = GridLength.Auto;
 						newItem.AllowSizing = false;

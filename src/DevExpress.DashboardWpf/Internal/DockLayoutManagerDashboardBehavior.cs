@@ -294,15 +294,15 @@ namespace DevExpress.DashboardWpf.Internal {
 			}
 		}
 		Style GetItemStyle(StyleSelector styleSelector, Style itemStyle, object item, DependencyObject container) {
-			Style selectStyle1 = styleSelector.Return(x => x.SelectStyle(item, container), () => itemStyle);
-			Style selectStyle2 = DashboardItemStyleSelector.Return(x => x.SelectStyle(item, container), () => DashboardItemStyle);
-			if(selectStyle2 != null && selectStyle1 != null) {
-				var lookup = selectStyle1.Setters.Cast<Setter>().ToLookup(x => x.Property.Name);
-				selectStyle1 = new Style(selectStyle1.TargetType, selectStyle1);
-				selectStyle2.Setters.Cast<Setter>().Where(x => !lookup.Contains(x.Property.Name)).ForEach(x => selectStyle1.Setters.Add(x));
-				return selectStyle1;
+			Style itemTypeStyle = styleSelector.Return(x => x.SelectStyle(item, container), () => itemStyle);
+			Style commonStyle = DashboardItemStyleSelector.Return(x => x.SelectStyle(item, container), () => DashboardItemStyle);
+			if(commonStyle != null && itemTypeStyle != null) {
+				var lookup = itemTypeStyle.Setters.Cast<Setter>().ToLookup(x => x.Property.Name);
+				itemTypeStyle = new Style(itemTypeStyle.TargetType, itemTypeStyle);
+				commonStyle.Setters.Cast<Setter>().Where(x => !lookup.Contains(x.Property.Name)).ForEach(x => itemTypeStyle.Setters.Add(x));
+				return itemTypeStyle;
 			}
-			return selectStyle2 ?? selectStyle1;
+			return commonStyle ?? itemTypeStyle;
 		}
 		void Clear() {
 			AssociatedObject.Do(x => x.LayoutRoot = null);

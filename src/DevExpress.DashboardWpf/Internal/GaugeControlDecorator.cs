@@ -28,16 +28,16 @@ namespace DevExpress.DashboardWpf.Internal {
         protected override Size MeasureOverride(Size constraint) {
             if(double.IsInfinity(constraint.Width) || double.IsInfinity(constraint.Height))
                 constraint = DefaultSize;
-            int heightDeviantion = 0;
-            int widthDeviantion = 0;
+            int heightDeviation = 0;
+            int widthDeviation = 0;
 
             switch(ViewType) {
-                case GaugeViewType.CircularHalf: heightDeviantion = 121; break;
-                case GaugeViewType.CircularThreeFourth: heightDeviantion = 15; break;
-                case GaugeViewType.LinearHorizontal: widthDeviantion = -150; heightDeviantion = 150; break;
-                case GaugeViewType.LinearVertical: widthDeviantion = 120; break;
+                case GaugeViewType.CircularHalf: heightDeviation = 121; break;
+                case GaugeViewType.CircularThreeFourth: heightDeviation = 15; break;
+                case GaugeViewType.LinearHorizontal: widthDeviation = -150; heightDeviation = 150; break;
+                case GaugeViewType.LinearVertical: widthDeviation = 120; break;
             }
-            constraint = new Size(System.Math.Max(0, constraint.Width - widthDeviantion), System.Math.Max(0, constraint.Height - heightDeviantion));
+            constraint = new Size(System.Math.Max(0, constraint.Width - widthDeviation), System.Math.Max(0, constraint.Height - heightDeviation));
             return base.MeasureOverride(constraint);
         }
     }

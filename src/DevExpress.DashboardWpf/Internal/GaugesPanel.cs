@@ -5,8 +5,7 @@ namespace DevExpress.DashboardWpf.Internal {
     public class GaugesPanel : CardsPanel {
         readonly Size defaultSize = new Size(160, 160);
         protected override void MeasureChild(UIElement child, Size constraint) {
-            constraint = defaultSize;
-            child.Measure(constraint);
+            child.Measure(defaultSize);
         }
     }
 }

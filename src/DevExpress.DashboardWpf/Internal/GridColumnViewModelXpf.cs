@@ -58,13 +58,13 @@ namespace DevExpress.DashboardWpf.Internal {
 					return textEditSettings;
 			}
 		}
-		public DeltaValueInfo CreateDeltaValueInfo(int value) {
+		public DeltaValueInfo CreateDeltaValueInfo(int rowIndex) {
 			if (ColumnViewModel.DeltaDisplayMode != GridDeltaDisplayMode.Advanced) {
 				return new DeltaValueInfo {
 					IndicatorType = IndicatorType.None
 				};
 			}
-			DeltaValue deltaValue = Data.GetDeltaValue(DataId, value);
+			DeltaValue deltaValue = Data.GetDeltaValue(DataId, rowIndex);
 			return new DeltaValueInfo {
 				IndicatorType = deltaValue.IndicatorType.ToEnum<DevExpress.DashboardCommon.IndicatorType, IndicatorType>(),
 				IsGood = deltaValue.IsGood
@@ -97,8 +97,8 @@ namespace DevExpress.DashboardWpf.Internal {
 			}
 			return null;
 		}
-		public string GetSparklineTextValue(int value, bool isStartValue) {
-			return Data.GetSparklineTextValue(DataId, value, isStartValue);
+		public string GetSparklineTextValue(int rowIndex, bool isStartValue) {
+			return Data.GetSparklineTextValue(DataId, rowIndex, isStartValue);
 		}
 		public Rectangle CalculateBounds(Rectangle targetBounds, decimal normalizedValue, decimal zeroValue, bool allowNegativeAxis) {
 			return BarBoundsCalculator.CalculateBounds(targetBounds, normalizedValue, zeroValue, allowNegativeAxis);

@@ -4,6 +4,6 @@ using System.Windows;
 
 namespace DevExpress.DashboardWpf.Internal {
 	public interface IDashboardItemWrapper {
-		void CreateLayout(LayoutGroup group, DockLayoutManagerDashboardBehavior control);
+		void CreateLayout(LayoutGroup group, DockLayoutManagerDashboardBehavior behavior);
 	}
 }

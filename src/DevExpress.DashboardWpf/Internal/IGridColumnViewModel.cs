@@ -12,11 +12,11 @@ namespace DevExpress.DashboardWpf.Internal {
 		decimal NormalizeValue(string columnId, object value);
 		string DataId { get; }
 		bool IgnoreDeltaColor { get; }
-		string GetSparklineTextValue(int value, bool isStartValue);
+		string GetSparklineTextValue(int rowIndex, bool isStartValue);
 		BaseEditSettings CreateEditSettings();
-		DeltaValueInfo CreateDeltaValueInfo(int value);
+		DeltaValueInfo CreateDeltaValueInfo(int rowIndex);
 		SparklineStyleSettings CreateSparklineEditSettings();
 		DataTemplate SelectColumnTemplate(GridColumnGeneratorTemplateSelector selector, DashboardResourceProvider<GridItemThemeKeyExtension, GridItemThemeKeys> resourceProvider);
-		Rectangle CalculateBounds(Rectangle rectangle, decimal normalizedValue, decimal zeroPosition, bool value);
+		Rectangle CalculateBounds(Rectangle rectangle, decimal normalizedValue, decimal zeroPosition, bool allowNegativeAxis);
 	}
 }

@@ -9,8 +9,8 @@ namespace DevExpress.DashboardWpf.Internal {
             return Convert(new EventToCommandEventArgs(sender, args));
         }
         public static object Convert(EventToCommandEventArgs args) {
-            var eSender = (FrameworkElement)args.Sender;
-            var pieItem = eSender.DataContext as IPieItem;
+            var element = (FrameworkElement)args.Sender;
+            var pieItem = element.DataContext as IPieItem;
             return pieItem.CreatePieItemMouseEventArgs(args);
         }
     }

@@ -4,8 +4,8 @@ using System.Windows.Controls;
 namespace DevExpress.DashboardWpf.Internal {
     public class PiesPanel : CardsPanel {
         protected override void MeasureChild(UIElement child, Size constraint) {
-            var iVM = ViewModel as IPieItemViewModel;
-            child.Measure(iVM.MeasureSize);
+            var pieViewModel = ViewModel as IPieItemViewModel;
+            child.Measure(pieViewModel.MeasureSize);
         }
     }
 }

@@ -6,10 +6,10 @@ namespace DevExpress.DashboardWpf.Internal {
 		public DataTemplate SimpleTemplate { get; set; }
 		public DataTemplate BarTemplate { get; set; }
 		public override DataTemplate SelectTemplate(object item, DependencyObject container) {
-			IGridFormatConditionInfo shape = item as IGridFormatConditionInfo;
-			if(shape == null)
+			IGridFormatConditionInfo info = item as IGridFormatConditionInfo;
+			if(info == null)
 				return base.SelectTemplate(item, container);
-			if(shape.IsBar)
+			if(info.IsBar)
 				return BarTemplate;
 			return SimpleTemplate;
 		}
